@@ -1,0 +1,108 @@
+using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Layers;
+using EnChart2D.Scene.Utils;
+
+namespace EnChart2D.Scene.Nodes.Geometries;
+
+/// <summary>
+/// Ring segment between an inner and an outer radius, starting at a bearing and covering a sweep.
+/// </summary>
+public sealed class BlockArcNode : SceneNode<BlockArc>
+{
+    public BlockArcNode(LayerGraph graph)
+        : base(new BlockArc(graph.Layer, 0, 0, 0, 0, 0, 0), graph)
+    {
+    }
+
+    [EncField]
+    private double _lon;
+
+    [EncField]
+    private double _lat;
+
+    [EncField]
+    private double _outerRadius;
+
+    [EncField]
+    private double _innerRadius;
+
+    [EncField]
+    private double _startBearing;
+
+    [EncField]
+    private double _sweepAngle;
+
+    [EncField]
+    private PaintDef _paint = new();
+
+    public LonLat Center
+    {
+        get => new(_lon, _lat);
+        set
+        {
+            _lon = value.Lon;
+            _lat = value.Lat;
+            MarkDirty();
+        }
+    }
+    public double OuterRadius
+    {
+        get => _outerRadius;
+        set
+        {
+            _outerRadius = value;
+            MarkDirty();
+        }
+    }
+    public double InnerRadius
+    {
+        get => _innerRadius;
+        set
+        {
+            // The two radii are not checked against each other; the node passes them on as given,
+            // even if inner exceeds outer.
+            _innerRadius = value;
+            MarkDirty();
+        }
+    }
+    public double StartBearing
+    {
+        get => _startBearing;
+        set
+        {
+            _startBearing = value;
+            MarkDirty();
+        }
+    }
+    public double SweepAngle
+    {
+        get => _sweepAngle;
+        set
+        {
+            _sweepAngle = value;
+            MarkDirty();
+        }
+    }
+    public PaintDef Paint
+    {
+        get => _paint;
+        set
+        {
+            _paint = value;
+            MarkDirty();
+        }
+    }
+
+    /// <summary>
+    /// Both radii are set before the angles, and paint goes last.
+    /// </summary>
+    public override void Update()
+    {
+        Root.SetCenter(_lon, _lat);
+        Root.SetOuterRadius(_outerRadius);
+        Root.SetInnerRadius(_innerRadius);
+        Root.SetStartBearing(_startBearing);
+        Root.SetSweepAngle(_sweepAngle);
+        ChartUtils.ApplyPaint(Root, _paint);
+    }
+}

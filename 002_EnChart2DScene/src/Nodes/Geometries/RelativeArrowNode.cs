@@ -1,0 +1,125 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using Enchart2dSharp.Objects.Geometries;
+using EnChart2D.Scene.Nodes.Groups;
+using EnChart2D.Scene.Utils;
+
+namespace EnChart2D.Scene.Nodes.Geometries;
+
+/// <summary>
+/// Arrow whose endpoints are anchored relative to a pivot node by bearing and distance,
+/// applied on each sync pass.
+/// </summary>
+public sealed class RelativeArrowNode : SceneNode<Arrow>
+{
+    /// <summary>Start of the arrow in polar form.</summary>
+    [EncField]
+    private double _startBearing;
+
+    /// <summary>
+    /// Pairs with the start bearing above; the Start property always reads and writes both
+    /// together.
+    /// </summary>
+    [EncField]
+    private double _startDistance;
+
+    /// <summary>End of the arrow in polar form.</summary>
+    [EncField]
+    private double _endBearing;
+
+    [EncField]
+    private double _endDistance;
+
+    /// <summary>
+    /// Head width, head height and stem thickness are stored as double but narrowed to float when
+    /// applied.
+    /// </summary>
+    [EncField]
+    private double _headWidth;
+
+    [EncField]
+    private double _headHeight;
+
+    [EncField]
+    private double _stemThick;
+
+    [EncField]
+    private PaintDef _paint = new();
+
+    /// <summary>
+    /// Initialises a Relative Arrow node beneath a pivot container.
+    /// </summary>
+    public RelativeArrowNode(PivotNode parent)
+        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+
+    /// <summary>
+    /// Initialises a Relative Arrow node beneath a relative-pivot container.
+    /// </summary>
+    public RelativeArrowNode(RelativePivotNode parent)
+        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+
+    /// <summary>
+    /// Initialises a Relative Arrow node beneath a pivot annotation container.
+    /// </summary>
+    public RelativeArrowNode(PivotAnnotationNode parent)
+        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+
+    /// <summary>Bearing and Distance of the arrow start, resolved from the pivot on each frame.</summary>
+    public BearingDistance Start
+    {
+        get => new(_startBearing, _startDistance);
+        // Setting Start replaces both fields at once and marks the node dirty only once.
+        set { _startBearing = value.Bearing; _startDistance = value.Distance; MarkDirty(); }
+    }
+
+    /// <summary>Bearing and Distance of the arrow tip, resolved from the pivot on each frame.</summary>
+    public BearingDistance End
+    {
+        get => new(_endBearing, _endDistance);
+        set { _endBearing = value.Bearing; _endDistance = value.Distance; MarkDirty(); }
+    }
+
+    /// <summary>Width of the arrowhead.</summary>
+    public double HeadWidth
+    {
+        get => _headWidth;
+        set { _headWidth = value; MarkDirty(); }
+    }
+
+    /// <summary>Height of the arrowhead.</summary>
+    public double HeadHeight
+    {
+        get => _headHeight;
+        set { _headHeight = value; MarkDirty(); }
+    }
+
+    /// <summary>Stem thickness.</summary>
+    public double StemThick
+    {
+        get => _stemThick;
+        set { _stemThick = value; MarkDirty(); }
+    }
+
+    /// <summary>Paint applied to the native Arrow renderable.</summary>
+    public PaintDef Paint
+    {
+        get => _paint;
+        set { _paint = value; MarkDirty(); }
+    }
+
+    /// <inheritdoc />
+    public override void Update()
+    {
+        // The polar start is packed into a Point with bearing as X and distance as Y; the Arrow
+        // renderable receives it in that order.
+        Root.SetStart(new Point(_startBearing, _startDistance));
+        Root.SetEnd(new Point(_endBearing, _endDistance));
+        // Narrowing to float loses precision beyond about seven significant digits, which is
+        // harmless for on-screen sizes.
+        Root.SetHeadWidth((float)_headWidth);
+        Root.SetHeadHeight((float)_headHeight);
+        Root.SetStemThick((float)_stemThick);
+        // Paint goes on after all geometry setters, matching the other nodes.
+        ChartUtils.ApplyPaint(Root, Paint);
+    }
+}

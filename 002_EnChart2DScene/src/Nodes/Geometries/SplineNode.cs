@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Windows;
+using Enchart2dSharp.Objects.Geometries;
+using EnChart2D.Scene.Nodes.Groups;
+using EnChart2D.Scene.Utils;
+
+namespace EnChart2D.Scene.Nodes.Geometries;
+
+/// <summary>
+/// Renderable spline whose geographic coordinates are stored as an
+/// <see cref="EncField"/> list and applied to the native <see cref="Spline"/>
+/// renderable on each sync pass.
+/// </summary>
+public sealed class SplineNode : SceneNode<Spline>
+{
+    /// <summary>Paint applied to the native Spline renderable.</summary>
+    [EncField]
+    private PaintDef _paint = new();
+
+    /// <summary>Geographic waypoints forming the spline path.</summary>
+    [EncField]
+    private List<LonLat> _points = new();
+
+    /// <summary>
+    /// Initialises a Spline node with no path points.
+    /// </summary>
+    /// <param name="graph">The LayerGraph whose layer hosts the new Spline.</param>
+    public SplineNode(LayerGraph graph)
+        : base(new Spline(graph.Layer, new List<Point>()), graph) { }
+
+    /// <summary>Geographic waypoints forming the spline path.</summary>
+    public IReadOnlyList<LonLat> Path
+    {
+        // The stored list itself is returned as read-only; casting it back to a list would let
+        // callers change it without a dirty mark.
+        get => _points;
+        // Input is copied with ToList, so later changes to the caller's collection do not reach
+        // this node.
+        set { _points = value.ToList(); MarkDirty(); }
+    }
+
+    /// <summary>Paint applied to the native Spline renderable.</summary>
+    public PaintDef Paint
+    {
+        get => _paint;
+        set { _paint = value; MarkDirty(); }
+    }
+
+    /// <inheritdoc />
+    public override void Update()
+    {
+        // Each waypoint becomes a Point with longitude as X and latitude as Y; an empty path sends
+        // an empty list.
+        Root.SetPoints(_points.Select(p => new Point(p.Lon, p.Lat)).ToList());
+        // Paint is applied after the points.
+        ChartUtils.ApplyPaint(Root, Paint);
+    }
+}

@@ -1,0 +1,187 @@
+#region
+
+using System.Text.Json.Nodes;
+using EnChart2D.Scene.Commands;
+using Enchart2dSharp.Objects.Annotations;
+using Enchart2dSharp.Objects.Annotations.Canvas;
+using System.Windows;
+using EnChart2D.Scene.Internal;
+using EnChart2D.Scene.Utils;
+
+#endregion
+
+namespace EnChart2D.Scene.Nodes.Groups;
+
+public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
+    : SceneNode<CanvasAnnotation>(new CanvasAnnotation(parent.Root), parent)
+{
+    private List<NodeDef>? _batch;
+
+    // ── Editable state ────────────────────────────────────────────────
+    [EncField] private List<NodeDef> _defs = [];
+    private readonly List<CanvasDrawing> _drawings = [];
+    [EncField] private PaintDef _paint = new();
+
+    public PaintDef Paint
+    {
+        get => _paint;
+        set
+        {
+            _paint = value;
+            MarkDirty();
+        }
+    }
+
+    // ── Drawing API ───────────────────────────────────────────────────
+
+    /// <summary>
+    ///     Draw a batch of shapes atomically.
+    ///     ALL commands issued inside the callback are committed together
+    ///     as a single new NodeDef list — there is NO intermediate rebuild.
+    /// </summary>
+    public void Redraw(Action<CanvasAnnotationNode> draw)
+    {
+        // A nested Redraw replaces the outer batch, and the outer commands collected so far are
+        // lost.
+        _batch = [];
+        draw(this);
+        // The batch list becomes _defs directly, so if draw throws, _defs keeps its old value but
+        // _batch stays non-null and later Add and Clear calls go into the orphaned list.
+        _defs = _batch;
+        _batch = null;
+        MarkDirty();
+    }
+
+    public void DrawCircle(float cx, float cy, float radius)
+    {
+        Add(new()
+        {
+            Type = DrawCmds.Circle,
+            Props = new()
+            {
+                ["cx"] = cx, ["cy"] = cy, ["radius"] = radius,
+            }
+        });
+    }
+
+    public void DrawRect(float x, float y, float width, float height)
+    {
+        Add(new()
+        {
+            Type = DrawCmds.Rect,
+            Props = new()
+            {
+                ["x"] = x, ["y"] = y, ["width"] = width, ["height"] = height,
+            }
+        });
+    }
+
+    public void DrawLine(float x1, float y1, float x2, float y2)
+    {
+        Add(new()
+        {
+            Type = DrawCmds.Path,
+            Props = new()
+            {
+                ["points"] = new PixelPoint[] { new(x1, y1), new(x2, y2) }.ToJsonPts(),
+                ["closed"] = false,
+            }
+        });
+    }
+
+    public void Clear()
+    {
+        // Inside a batch, Clear only drops the commands already queued in it; MarkDirty is left to
+        // Redraw.
+        if (_batch != null) { _batch.Clear(); return; }
+        _defs = [];
+        MarkDirty();
+    }
+
+    // NodeDef cmds — string constants avoid allocating a new string per command.
+    private static class DrawCmds
+    {
+        public const string Circle = "DrawCircle";
+        public const string Rect = "DrawRect";
+        public const string Path = "DrawPath";
+        public const string Polygon = "DrawPolygon";
+    }
+
+    /// <summary>
+    ///     Append one def to the current batch (or to _defs if not batching).
+    ///     The resulting _defs list is always a *new* allocation.
+    /// </summary>
+    private void Add(NodeDef def)
+    {
+        if (_batch != null) { _batch.Add(def); return; }
+
+        // A new list is built instead of appending in place, so a list taken from _defs earlier
+        // never changes under its holder.
+        _defs = [.. _defs, def];
+
+        MarkDirty();
+    }
+
+    /// <summary>
+    ///     Rebuilds all SDK drawing objects from the current _defs snapshot.
+    /// </summary>
+    public override void Update()
+    {
+        // Paint is applied on every rebuild, so setting Paint alone takes effect through MarkDirty
+        // without any draw command changing.
+        ChartUtils.ApplyPaint(Root, Paint);
+
+        // Dispose old drawings before creating new ones.
+        foreach (var d in _drawings)
+            d.Dispose();
+        _drawings.Clear();
+
+        // Defs with null Props or an unknown Type are skipped, so the drawings can be fewer than
+        // the defs.
+        foreach (var def in _defs)
+        {
+            var p = def.Props;
+            if (p is null) continue;
+
+            var drawing = def.Type switch
+            {
+                DrawCmds.Circle  => (CanvasDrawing)new CircleDrawing(Root, p.F("cx"), p.F("cy"), p.F("radius")),
+                DrawCmds.Rect    => new RectDrawing(Root, p.F("x"), p.F("y"), p.F("width"), p.F("height")),
+                DrawCmds.Path    => BuildPath(p),
+                DrawCmds.Polygon => BuildPolygon(p),
+                _                => null
+            };
+
+            if (drawing is not null)
+                _drawings.Add(drawing);
+        }
+    }
+
+    private PathDrawing BuildPath(JsonObject p)
+    {
+        var pts = p.PixPts("points");
+        var w   = new PathDrawing(Root);
+
+        // With no points, the path is still committed and added, just empty.
+        if (pts.Count > 0)
+        {
+            // Point coordinates are narrowed to float because the path API takes floats.
+            w.MoveTo((float)pts[0].X, (float)pts[0].Y);
+            for (var i = 1; i < pts.Count; i++)
+                w.LineTo((float)pts[i].X, (float)pts[i].Y);
+
+            // A missing "closed" key counts as open, the same as false.
+            if (p.ContainsKey("closed") && (p.B("closed") ))
+                w.Close();
+        }
+
+        w.Commit();
+        return w;
+    }
+
+    private PolygonDrawing BuildPolygon(JsonObject p)
+    {
+        var pts = p.PixPts("points");
+        return new(Root, pts.Select(pt => new Point(pt.X, pt.Y)).ToList());
+    }
+}

@@ -1,0 +1,54 @@
+using Enchart2dSharp.Objects.Annotations;
+using Enchart2dSharp.Objects.Geometries;
+using EnChart2D.Scene.Nodes.Geometries;
+
+namespace EnChart2D.Scene.Nodes.Groups;
+
+/// <summary>
+/// Annotation hung off a pivot, offset in pixels rather than map units, so it keeps its screen
+/// offset at any zoom.
+/// </summary>
+public sealed class PivotAnnotationNode : SceneNode<PivotAnnotation>
+{
+    /// <summary>
+    /// The annotation is built on the parent pivot's drawing object, so it follows that pivot.
+    /// </summary>
+    public PivotAnnotationNode(RelativePivotNode parent)
+        : base(new PivotAnnotation(parent.Root), parent)
+    {
+    }
+
+    public PivotAnnotationNode(SceneNode<Pivot> parent)
+        : base(new PivotAnnotation(parent.Root), parent)
+    {
+    }
+
+    [EncField]
+    private double _translationX;
+
+    [EncField]
+    private double _translationY;
+
+    public PixelPoint Translation
+    {
+        // Rebuilt from the stored doubles on every read, so changing the returned point does not
+        // change the node.
+        get => new(_translationX, _translationY);
+        set
+        {
+            _translationX = value.X;
+            _translationY = value.Y;
+            // Nothing reaches the drawing until Update runs.
+            MarkDirty();
+        }
+    }
+
+    /// <summary>
+    /// Narrowed to float here; the node keeps full double precision between updates.
+    /// </summary>
+    public override void Update()
+    {
+        Root.SetTranslation((float)_translationX,
+            (float)_translationY);
+    }
+}

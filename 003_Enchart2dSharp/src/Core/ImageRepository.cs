@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Threading;
+using System.Windows.Media.Imaging;
+
+namespace Enchart2dSharp.Core;
+public sealed class ImageRepository
+{
+    public static ImageRepository Instance
+    {
+        get
+        {
+            return _instance.Value;
+        }
+    }
+
+    public ImmutableDictionary<string, string> ImageMap
+    {
+        get
+        {
+            // Returns a snapshot; later adds or removes do not change it.
+            return _imageMap.ToImmutableDictionary();
+        }
+    }
+
+    private readonly Dictionary<string, string> _imageMap = [];
+
+    private ImageRepository()
+    {
+
+    }
+
+    public BitmapImage? GetBitmapImage(string key, int width, int height)
+    {
+        if(!Exist(key))
+        {
+            return null;
+        }
+        var ret = new BitmapImage();
+        ret.BeginInit();
+        // OnLoad reads the whole file during EndInit, which lets Freeze make the bitmap usable
+        // from other threads.
+        ret.CacheOption = BitmapCacheOption.OnLoad;
+        ret.DecodePixelWidth = width;
+        ret.DecodePixelHeight = height;
+        ret.UriSource = new Uri(_imageMap[key], UriKind.Relative);
+        ret.EndInit();
+        ret.Freeze();
+
+        return ret;
+    }
+
+    public BitmapImage? GetBitmapImage(string key)
+    {
+        if (!Exist(key))
+        {
+            return null;
+        }
+        var ret = new BitmapImage();
+        ret.BeginInit();
+        ret.CacheOption = BitmapCacheOption.OnLoad;
+        ret.UriSource = new Uri(_imageMap[key], UriKind.Relative);
+        ret.EndInit();
+        ret.Freeze();
+
+        return ret;
+    }
+
+
+    public bool Exist(string key)
+    {
+        if(string.IsNullOrEmpty(key))
+        {
+            throw new ArgumentNullException(nameof(key));
+        }
+
+        // The native engine, not _imageMap, decides existence; a return of 0 means the key is
+        // registered.
+        return Enchart2dApi.contains_image(key) == 0;
+    }
+
+    public void AddImage(string key, string path)
+    {
+        if (string.IsNullOrEmpty(key))
+        {
+            throw new ArgumentNullException(nameof(key));
+        }
+        if (string.IsNullOrEmpty(path))
+        {
+            throw new ArgumentNullException(nameof(path));
+        }
+
+        // The map is updated only when the native insert returns 0, so a failed insert leaves it
+        // unchanged.
+        if (Enchart2dApi.insert_image(key, path) == 0)
+        {
+            _imageMap[key] = path;
+        }
+    }
+
+    public void RemoveImage(string key)
+    {
+        if (!Exist(key))
+        {
+            return;
+        }
+        if (Enchart2dApi.remove_image(key) == 0)
+        {
+            _imageMap.Remove(key);
+        }
+    }
+
+    /// <summary>
+    /// One instance per thread, so each thread sees its own map; an image added on one thread is
+    /// not in another thread's ImageMap, though Exist asks the native engine and may still report
+    /// it.
+    /// </summary>
+    private static readonly ThreadLocal<ImageRepository> _instance = new(()=>new ImageRepository());
+}
