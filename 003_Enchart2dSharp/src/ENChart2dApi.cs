@@ -48,6 +48,14 @@ namespace Enchart2dSharp
         public static extern int bd2ll(double lon0, double lat0, double bearing, double distance, ref double lon, ref double lat);
 
         /// <summary>
+        /// Creates a chart from its settings JSON. The render callback is called with each rendered
+        /// frame, so the delegate must stay reachable for as long as the chart exists. Zero means
+        /// creation failed.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_enchart2d_json([MarshalAs(UnmanagedType.LPUTF8Str)] string settings_json, enchart2d_render_callback render_callback);
+
+        /// <summary>
         /// Releases the chart behind ptr. The IntPtr keeps its value afterwards, so the owner must
         /// clear or stop using it; passing it to any other call here afterwards hands the native
         /// side a freed address.
@@ -364,6 +372,9 @@ namespace Enchart2dSharp
 
         #region wm
 
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_world_map_layer(IntPtr chart, [MarshalAs(UnmanagedType.LPUTF8Str)] string database_path);
+
         /// <summary>
         /// Chart first, then layer, the same order as the other delete_*_layer calls. Swapping the
         /// two IntPtrs compiles and passes the wrong objects to native code.
@@ -423,6 +434,12 @@ namespace Enchart2dSharp
 
         #region elevation
 
+        /// <summary>
+        /// zoom_refs carries zoom_refs_count values.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_world_elevation_layer(IntPtr chart, [MarshalAs(UnmanagedType.LPUTF8Str)] string database_path, uint[] zoom_refs, int zoom_refs_count, int worker_count);
+
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern void delete_world_elevation_layer(IntPtr chart, IntPtr ptr);
 
@@ -444,6 +461,9 @@ namespace Enchart2dSharp
         #region satellite
 
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_satellite_map_layer(IntPtr chart, [MarshalAs(UnmanagedType.LPUTF8Str)] string database_path, [MarshalAs(UnmanagedType.LPUTF8Str)] string database_type, uint[] zoom_refs, int zoom_refs_count, int worker_count);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern void delete_satellite_map_layer(IntPtr chart, IntPtr ptr);
 
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
@@ -455,6 +475,9 @@ namespace Enchart2dSharp
         #endregion
 
         #region s-57
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_s57_layer(IntPtr chart, [MarshalAs(UnmanagedType.LPUTF8Str)] string settings_path);
 
         /// <summary>
         /// Deletes the S-57 layer. The database and context-parameter handles taken from it are
@@ -519,6 +542,34 @@ namespace Enchart2dSharp
         /// </summary>
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern int s57_database_import_portrayal(IntPtr ptr, byte[] buf, int buf_size);
+
+        /// <summary>
+        /// Returns 0 on success.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int s57_database_update_s63(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string hw_id, [MarshalAs(UnmanagedType.LPUTF8Str)] string permit_path, [MarshalAs(UnmanagedType.LPUTF8Str)] string exchange_set_root_directory);
+
+        /// <summary>
+        /// Copies the portrayal into buf, with buf_size as its capacity in and the length out. -1
+        /// means failure.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int s57_database_export_portrayal(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string identifier, byte[] buf, ref int buf_size);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void s57_context_parameters_set_color_table(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
+
+        /// <summary>
+        /// Colour channels are 0 to 255. get and remove return 0 on success.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int s57_context_parameters_get_color(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string table_name, [MarshalAs(UnmanagedType.LPUTF8Str)] string token, ref int r, ref int g, ref int b, ref int a);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int s57_context_parameters_set_color(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string table_name, [MarshalAs(UnmanagedType.LPUTF8Str)] string token, int r, int g, int b, int a);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int s57_context_parameters_remove_color(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string table_name, [MarshalAs(UnmanagedType.LPUTF8Str)] string token);
 
         /// <summary>
         /// Same StringBuilder and ref buf_size contract as s57_database_get_coverages. The text is
@@ -783,6 +834,9 @@ namespace Enchart2dSharp
 
         #region s-101
 
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr create_s101_layer(IntPtr chart, [MarshalAs(UnmanagedType.LPUTF8Str)] string settings_path);
+
         /// <summary>
         /// Chart and layer, in the same order as delete_s57_layer. There is no S-101 database
         /// accessor in this section.
@@ -821,7 +875,13 @@ namespace Enchart2dSharp
         public static extern int s101_context_parameters_color_palette(IntPtr ptr, [MarshalAs(UnmanagedType.LPStr)] StringBuilder buf, ref int buf_size);
 
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void s101_context_parameters_set_color_palette(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern int s101_context_parameters_display_mode(IntPtr ptr, [MarshalAs(UnmanagedType.LPStr)] StringBuilder buf, ref int buf_size);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void s101_context_parameters_set_display_mode(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
 
         /// <summary>
         /// S-101 depths are doubles. Passing an S-57 float converts it implicitly; going the other
@@ -901,6 +961,9 @@ namespace Enchart2dSharp
 
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern int s101_context_parameters_national_language(IntPtr ptr, [MarshalAs(UnmanagedType.LPStr)] StringBuilder buf, ref int buf_size);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void s101_context_parameters_set_national_language(IntPtr ptr, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
 
         #endregion
 
@@ -2790,6 +2853,23 @@ namespace Enchart2dSharp
 
         [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
         public static extern enchart2d_object_info_t constraint_polyline_create_constraint_polyline_object(IntPtr ptr, [In] ulong[] objects, int size);
+
+        #endregion
+
+        #region image
+
+        /// <summary>
+        /// The image registry is global to the engine, not per chart. Each call returns 0 on
+        /// success; for contains_image, 0 means the key is registered.
+        /// </summary>
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int contains_image([MarshalAs(UnmanagedType.LPUTF8Str)] string key);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int insert_image([MarshalAs(UnmanagedType.LPUTF8Str)] string key, [MarshalAs(UnmanagedType.LPUTF8Str)] string path);
+
+        [DllImport(ENCHART2D, CallingConvention = CallingConvention.Cdecl)]
+        public static extern int remove_image([MarshalAs(UnmanagedType.LPUTF8Str)] string key);
 
         #endregion
 

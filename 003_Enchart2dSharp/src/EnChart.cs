@@ -164,7 +164,7 @@ public class EnChart : IDisposable
         // the real size later.
         _chartModel.SetWindow((int)view.ActualWidth, (int)view.ActualHeight);
         _chartModel.Frames.Subscribe(view.UpdateFrame).AddTo(_disposables);
-        _ = _chartModel.Invalidate();
+        _chartModel.Invalidate();
     }
 
     /// <summary>

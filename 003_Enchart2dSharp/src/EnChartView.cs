@@ -62,7 +62,7 @@ public sealed class EnChartView : ContentControl
             {
                 // Sizes are truncated to whole pixels, so 1280.6 x 720.4 becomes 1280 x 720.
                 Model?.SetWindow((int)info.NewSize.Width, (int)info.NewSize.Height);
-                _ = Model?.Invalidate();
+                Model?.Invalidate();
             }
         }
 
@@ -111,7 +111,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseDown(this, e));
+        Controller?.OnMouseDown(this, e);
     }
 
     protected override void OnMouseEnter(System.Windows.Input.MouseEventArgs e)
@@ -122,7 +122,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseEnter(this, e));
+        Controller?.OnMouseEnter(this, e);
     }
 
     protected override void OnMouseLeave(System.Windows.Input.MouseEventArgs e)
@@ -133,7 +133,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseLeave(this, e));
+        Controller?.OnMouseLeave(this, e);
     }
 
     protected override void OnMouseLeftButtonDown(System.Windows.Input.MouseButtonEventArgs e)
@@ -144,7 +144,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseLeftButtonDown(this, e));
+        Controller?.OnMouseLeftButtonDown(this, e);
     }
 
     protected override void OnMouseLeftButtonUp(System.Windows.Input.MouseButtonEventArgs e)
@@ -155,7 +155,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseLeftButtonUp(this, e));
+        Controller?.OnMouseLeftButtonUp(this, e);
     }
 
     protected override void OnMouseMove(System.Windows.Input.MouseEventArgs e)
@@ -166,7 +166,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseMove(this, e));
+        Controller?.OnMouseMove(this, e);
     }
 
     protected override void OnMouseRightButtonDown(System.Windows.Input.MouseButtonEventArgs e)
@@ -177,7 +177,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseRightButtonDown(this, e));
+        Controller?.OnMouseRightButtonDown(this, e);
     }
 
     protected override void OnMouseRightButtonUp(System.Windows.Input.MouseButtonEventArgs e)
@@ -188,7 +188,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseRightButtonUp(this, e));
+        Controller?.OnMouseRightButtonUp(this, e);
     }
 
     protected override void OnMouseUp(System.Windows.Input.MouseButtonEventArgs e)
@@ -199,7 +199,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseUp(this, e));
+        Controller?.OnMouseUp(this, e);
     }
 
     protected override void OnMouseWheel(System.Windows.Input.MouseWheelEventArgs e)
@@ -210,7 +210,7 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseWheel(this, e));
+        Controller?.OnMouseWheel(this, e);
     }
 
     protected override void OnMouseDoubleClick(System.Windows.Input.MouseButtonEventArgs e)
@@ -221,6 +221,6 @@ public sealed class EnChartView : ContentControl
             return;
         }
 
-        _ = (Controller?.OnMouseDoubleClick(this, e));
+        Controller?.OnMouseDoubleClick(this, e);
     }
 }

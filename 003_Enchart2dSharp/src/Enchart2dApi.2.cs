@@ -4,7 +4,6 @@ namespace Enchart2dSharp;
 
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Core.Structs;
-using static Enchart2dSharp.Core.Enchart2dUtils;
 
 internal partial class Enchart2dApi
 {

@@ -104,7 +104,7 @@ namespace Enchart2dSharp.Layers
             return tile;
         }
     }
-    public class EnS57Layer : EnColorFilterLayer
+    public class EnS57Layer : EnLayer
     {
         public bool TileMode { get; private set; }
         public EnS57Layer(EnChart chart, string settingsPath)

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Enchart2dSharp.Layers
 {
-    public class EnSatelliteMapLayer : EnColorFilterLayer
+    public class EnSatelliteMapLayer : EnLayer
     {
         /// <summary>
         /// 衛星画像レイヤの生成

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Enchart2dSharp.Layers
 {
-    public class EnWorldElevationLayer : EnColorFilterLayer
+    public class EnWorldElevationLayer : EnLayer
     {
         /// <summary>
         /// 統合水深図レイヤの生成

@@ -2,7 +2,7 @@ using Enchart2dSharp.Core.Structs;
 
 namespace Enchart2dSharp.Layers
 {
-    public class EnWorldMapLayer : EnColorFilterLayer
+    public class EnWorldMapLayer : EnLayer
     {
         public bool TileMode { get; private set; }
         public EnWorldMapLayer(EnChart chart, string databasePath) :

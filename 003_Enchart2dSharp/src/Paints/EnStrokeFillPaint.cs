@@ -20,10 +20,10 @@ internal class EnStrokeFillPaint : EnPaint
         if(!isInit){
             if (_canvas)
             {
-                Enchart2dApi.paint_set_style_drawing(_handle, (byte)StrokeFillStyle.StrokeFillStyle);
+                Enchart2dApi.paint_set_style_drawing(_handle, (byte)StrokeFillStyle.StrokeAndFillStyle);
                 return;
             }
-            Enchart2dApi.paint_set_style_object(_handle, (byte)StrokeFillStyle.StrokeFillStyle);
+            Enchart2dApi.paint_set_style_object(_handle, (byte)StrokeFillStyle.StrokeAndFillStyle);
         }
     }
 

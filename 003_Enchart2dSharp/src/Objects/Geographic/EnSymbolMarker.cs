@@ -1,3 +1,4 @@
+using Enchart2dSharp.Extension;
 using System.Text;
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Core.Structs;
@@ -23,7 +24,7 @@ public class EnSymbolMarker : EnObject
     public EnSymbolMarker(EnMapLayer layer, double lon, double lat, string key) : base(layer, () =>
     {
         // The symbol key string is handed straight to the native side at creation.
-        return Enchart2dApi.symbol_marker_create_symbol_marker_layer(layer.Handle, lon, lat, key);
+        return Enchart2dApi.symbol_marker_create_symbol_marker_layer(layer.Handle, lon, lat, key.ToNativeUtf8());
     })
     {
 
@@ -38,7 +39,7 @@ public class EnSymbolMarker : EnObject
     /// <param name="key">符号键</param>
     public EnSymbolMarker(EnObject parent, double lon, double lat, string key) : base(parent, () =>
     {
-        return Enchart2dApi.symbol_marker_create_symbol_marker_object(parent.Handle, lon, lat, key);
+        return Enchart2dApi.symbol_marker_create_symbol_marker_object(parent.Handle, lon, lat, key.ToNativeUtf8());
     })
     {
 
@@ -56,7 +57,7 @@ public class EnSymbolMarker : EnObject
     /// 设置符号
     /// </summary>
     /// <param name="key">符号键</param>
-    public void SetSymbol(string key) => Enchart2dApi.symbol_marker_set_symbol(Handle, key);
+    public void SetSymbol(string key) => Enchart2dApi.symbol_marker_set_symbol(Handle, key.ToNativeUtf8());
 
     /// <summary>
     /// 获取符号键

@@ -1,3 +1,4 @@
+using Enchart2dSharp.Extension;
 using System.Text;
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Core.Structs;
@@ -23,8 +24,8 @@ public class EnTextMarker : EnObject
     /// <param name="text">文本</param>
     public EnTextMarker(EnMapLayer layer, double lon, double lat, string text) : base(layer, () =>
     {
-        // The text is passed to the native side as a string at creation.
-        return Enchart2dApi.text_marker_create_text_marker_layer(layer.Handle, lon, lat, text);
+        // The text is passed to the native side as UTF-8 bytes at creation.
+        return Enchart2dApi.text_marker_create_text_marker_layer(layer.Handle, lon, lat, text.ToNativeUtf8());
     })
     {
 
@@ -39,7 +40,7 @@ public class EnTextMarker : EnObject
     /// <param name="text">文本</param>
     public EnTextMarker(EnObject parent, double lon, double lat, string text) : base(parent, () =>
     {
-        return Enchart2dApi.text_marker_create_text_marker_object(parent.Handle, lon, lat, text);
+        return Enchart2dApi.text_marker_create_text_marker_object(parent.Handle, lon, lat, text.ToNativeUtf8());
     })
     {
 
@@ -75,7 +76,7 @@ public class EnTextMarker : EnObject
     /// 设置文本
     /// </summary>
     /// <param name="text">文本</param>
-    public void SetText(string text) => Enchart2dApi.text_marker_set_text(Handle, text);
+    public void SetText(string text) => Enchart2dApi.text_marker_set_text(Handle, text.ToNativeUtf8());
 
     /// <summary>
     /// 获取文本
@@ -101,7 +102,7 @@ public class EnTextMarker : EnObject
     /// 设置字体族
     /// </summary>
     /// <param name="fontFamily">字体族</param>
-    public void SetFontFamily(string fontFamily) => Enchart2dApi.text_marker_set_font_family(Handle, fontFamily);
+    public void SetFontFamily(string fontFamily) => Enchart2dApi.text_marker_set_font_family(Handle, fontFamily.ToNativeUtf8());
 
     /// <summary>
     /// 获取字体族

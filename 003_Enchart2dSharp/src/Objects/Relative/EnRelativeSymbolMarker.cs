@@ -1,3 +1,4 @@
+using Enchart2dSharp.Extension;
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Layers;
@@ -14,12 +15,12 @@ public class EnRelativeSymbolMarker : Base.EnObject
     public override EnObjectType Type => EnObjectType.RelativeSymbolMarker;
 
     public EnRelativeSymbolMarker(EnMapLayer layer, double bearing, double distance, string key)
-        : base(layer, () => Enchart2dApi.relative_symbol_marker_create_relative_symbol_marker_layer(layer.Handle, bearing, distance, key))
+        : base(layer, () => Enchart2dApi.relative_symbol_marker_create_relative_symbol_marker_layer(layer.Handle, bearing, distance, key.ToNativeUtf8()))
     {
     }
 
     public EnRelativeSymbolMarker(Base.EnObject parent, double bearing, double distance, string key)
-        : base(parent, () => Enchart2dApi.relative_symbol_marker_create_relative_symbol_marker_object(parent.Handle, bearing, distance, key))
+        : base(parent, () => Enchart2dApi.relative_symbol_marker_create_relative_symbol_marker_object(parent.Handle, bearing, distance, key.ToNativeUtf8()))
     {
     }
 
@@ -29,7 +30,7 @@ public class EnRelativeSymbolMarker : Base.EnObject
 
     public void SetSymbol(string key)
     {
-        Enchart2dApi.relative_symbol_marker_set_symbol(Handle, key);
+        Enchart2dApi.relative_symbol_marker_set_symbol(Handle, key.ToNativeUtf8());
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Enchart2dSharp.Extension;
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Defines;
 using Enchart2dSharp.Layers;
@@ -25,7 +26,7 @@ public class EnRelativeTextMarker : EnObject
     /// arguments are captured, not evaluated here.
     /// </summary>
     public EnRelativeTextMarker(EnMapLayer layer, double bearing, double distance, string text)
-        : base(layer, () => Enchart2dApi.relative_text_marker_create_relative_text_marker_layer(layer.Handle, bearing, distance, text))
+        : base(layer, () => Enchart2dApi.relative_text_marker_create_relative_text_marker_layer(layer.Handle, bearing, distance, text.ToNativeUtf8()))
     {
     }
 
@@ -34,7 +35,7 @@ public class EnRelativeTextMarker : EnObject
     /// measured from that parent.
     /// </summary>
     public EnRelativeTextMarker(EnObject parent, double bearing, double distance, string text)
-        : base(parent, () => Enchart2dApi.relative_text_marker_create_relative_text_marker_object(parent.Handle, bearing, distance, text))
+        : base(parent, () => Enchart2dApi.relative_text_marker_create_relative_text_marker_object(parent.Handle, bearing, distance, text.ToNativeUtf8()))
     {
     }
 
@@ -76,7 +77,7 @@ public class EnRelativeTextMarker : EnObject
     /// <param name="text">文本内容</param>
     public void SetText(string text)
     {
-        Enchart2dApi.relative_text_marker_set_text(this.Handle, text);
+        Enchart2dApi.relative_text_marker_set_text(this.Handle, text.ToNativeUtf8());
     }
 
     /// <summary>
@@ -110,7 +111,7 @@ public class EnRelativeTextMarker : EnObject
     /// <param name="fontFamily">字体名称</param>
     public void SetFontFamily(string fontFamily)
     {
-        Enchart2dApi.relative_text_marker_set_font_family(this.Handle, fontFamily);
+        Enchart2dApi.relative_text_marker_set_font_family(this.Handle, fontFamily.ToNativeUtf8());
     }
 
     /// <summary>

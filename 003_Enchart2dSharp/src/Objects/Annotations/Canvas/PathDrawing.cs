@@ -1,5 +1,6 @@
 using Enchart2dSharp.Defines;
-using Enchart2dSharp.Objects.Paints;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Paints;
 using System.Runtime.InteropServices;
 
 namespace Enchart2dSharp.Objects.Annotations.Canvas
@@ -7,18 +8,18 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
     /// <summary>
     /// Path built from buffered commands; nothing reaches native code until Commit.
     /// </summary>
-    public class PathDrawing : CanvasDrawing
+    public class PathDrawing : EnCanvasDrawing
     {
 
-        protected override Paint CreatePaint()
+        protected override EnPaint CreatePaint(bool isInit = false)
         {
-            return new StrokeFillPaint(Handle, true, false);
+            return new EnStrokeFillPaint(Handle, true, false);
         }
 
-        private readonly List<PathCmd> _cmds = new();
+        private readonly List<EnPathCmd> _cmds = new();
 
 
-        public PathDrawing(CanvasAnnotation parent) : base(parent, () => Enchart2dApi.path_drawing_create_path_drawing(parent.Handle))
+        public PathDrawing(EnCanvasAnnotation parent) : base(parent, () => Enchart2dApi.path_drawing_create_path_drawing(parent.Handle))
         {
         }
 
@@ -33,31 +34,31 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
 
         public PathDrawing MoveTo(float x, float y)
         {
-            _cmds.Add(PathCmd.MoveTo(x, y));
+            _cmds.Add(EnPathCmd.MoveTo(x, y));
             return this;
         }
 
         public PathDrawing LineTo(float x, float y)
         {
-            _cmds.Add(PathCmd.LineTo(x, y));
+            _cmds.Add(EnPathCmd.LineTo(x, y));
             return this;
         }
 
         public PathDrawing QuadTo(float cx, float cy, float x, float y)
         {
-            _cmds.Add(PathCmd.QuadTo(cx, cy, x, y));
+            _cmds.Add(EnPathCmd.QuadTo(cx, cy, x, y));
             return this;
         }
 
         public PathDrawing CubicTo(float x1, float y1, float x2, float y2, float x3, float y3)
         {
-            _cmds.Add(PathCmd.CubicTo(x1, y1, x2, y2, x3, y3));
+            _cmds.Add(EnPathCmd.CubicTo(x1, y1, x2, y2, x3, y3));
             return this;
         }
 
         public PathDrawing Close()
         {
-            _cmds.Add(PathCmd.Close());
+            _cmds.Add(EnPathCmd.Close());
             return this;
         }
 
@@ -77,7 +78,7 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
 
             unsafe
             {
-                fixed (PathCmd* p = &span.GetPinnableReference())
+                fixed (EnPathCmd* p = &span.GetPinnableReference())
                 {
                     Enchart2dApi.path_drawing_set_path(Handle, p, span.Length);
                 }

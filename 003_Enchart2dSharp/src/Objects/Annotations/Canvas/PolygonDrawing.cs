@@ -1,30 +1,24 @@
-using Enchart2dSharp.Objects.Paints;
-using Enchart2dSharp.Utils;
-using System.Windows;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Paints;
 
 namespace Enchart2dSharp.Objects.Annotations.Canvas
 {
     /// <summary>
-    /// Polygon shell sent as a flat x,y array of 2 × point count doubles, so 3 points become 6
-    /// values.
+    /// Polygon shell sent as an array of points with the point count, so 3 points are sent as 3
+    /// EnXY values.
     /// </summary>
-    public class PolygonDrawing : CanvasDrawing
+    public class PolygonDrawing : EnCanvasDrawing
     {
-        public IList<System.Windows.Point> Shell => _shell.ToList();
-        protected override Paint CreatePaint()
+        public IList<EnXY> Shell => _shell.ToList();
+        protected override EnPaint CreatePaint(bool isInit = false)
         {
-            return new StrokeFillPaint(Handle, true, false);
+            return new EnStrokeFillPaint(Handle, true, false);
         }
 
-        private List<System.Windows.Point> _shell = new List<System.Windows.Point>();
-        public PolygonDrawing(CanvasAnnotation parent, List<System.Windows.Point> shell) : base(parent, () =>
+        private List<EnXY> _shell = new List<EnXY>();
+        public PolygonDrawing(EnCanvasAnnotation parent, List<EnXY> shell) : base(parent, () =>
         {
-            int n = shell.Count * 2;
-            using (var array = new PooledArray<Double>(n))
-            {
-                Util.ConvertTo2NArr(shell, array.Array);
-                return Enchart2dApi.polygon_drawing_create_polygon_drawing(parent.Handle, array.Array, n);
-            }
+            return Enchart2dApi.polygon_drawing_create_polygon_drawing(parent.Handle, shell.ToArray(), shell.Count);
         })
         {
             // Keeps the caller's list itself, not a copy, so later outside changes show in Shell
@@ -32,15 +26,10 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
             _shell = shell;
         }
 
-        public void SetPolygon(List<System.Windows.Point> shell)
+        public void SetPolygon(List<EnXY> shell)
         {
             _shell = shell;
-            int n = shell.Count * 2;
-            using (var array = new PooledArray<Double>(n))
-            {
-                Util.ConvertTo2NArr(shell, array.Array);
-                Enchart2dApi.polygon_drawing_set_polygon(Handle, array.Array, n);
-            }
+            Enchart2dApi.polygon_drawing_set_polygon(Handle, shell.ToArray(), shell.Count);
         }
     }
 }

@@ -1,9 +1,10 @@
-using Enchart2dSharp.Defines;
-using Enchart2dSharp.Objects.Core;
-using Enchart2dSharp.Utils;
+using Enchart2dSharp.Extension;
+using Enchart2dSharp.Core;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Base;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Reactive.Disposables;
+using System.Text;
 
 namespace Enchart2dSharp.Layers
 {
@@ -11,22 +12,22 @@ namespace Enchart2dSharp.Layers
     /// Layer of user objects. _objects holds owned objects for removal and disposal, and _scene
     /// maps ids to objects for hit-test lookup.
     /// </summary>
-    public class MapLayer : Layer, IParentNode
+    public class EnMapLayer : EnLayer, IEnParentNode
     {
-        public IList<Object> ObjectList => _objects.ToList();
-        public MapLayer Layer => this;
+        public IList<EnObject> ObjectList => _objects.ToList();
+        public EnMapLayer Layer => this;
         public EnChart EnChart => _chart;
 
-        private readonly ConcurrentDictionary<ulong, Object> _scene = new();
+        private readonly ConcurrentDictionary<ulong, EnObject> _scene = new();
 
-        private List<Object> _objects = new List<Object>();
+        private List<EnObject> _objects = new List<EnObject>();
 
-        public MapLayer(EnChart chart) : base(chart)
+        public EnMapLayer(EnChart chart) : base(chart)
         {
             Handle = Enchart2dApi.map_layer_create_map_layer(_chart.Handle);
         }
 
-        public bool AddScene(Object obj)
+        public bool AddScene(EnObject obj)
         {
             // Returns false if the id is already registered; the existing entry is kept.
             return _scene.TryAdd(obj.Id, obj);
@@ -37,7 +38,7 @@ namespace Enchart2dSharp.Layers
             return _scene.TryRemove(id, out _);
         }
 
-        public void AddObject(Object obj)
+        public void AddObject(EnObject obj)
         {
             if (_objects.Contains(obj))
             {
@@ -50,7 +51,7 @@ namespace Enchart2dSharp.Layers
         /// Removal goes through the native layer first, then the wrapper is reset. It does not
         /// touch _scene.
         /// </summary>
-        public void RemoveObject(Object obj)
+        public void RemoveObject(EnObject obj)
         {
             if (_objects.Contains(obj))
             {
@@ -59,7 +60,7 @@ namespace Enchart2dSharp.Layers
                 obj.Reset();
             }
         }
-        public void RemoveObjects(IEnumerable<Object> objs)
+        public void RemoveObjects(IEnumerable<EnObject> objs)
         {
             foreach (var obj in objs)
             {
@@ -68,9 +69,19 @@ namespace Enchart2dSharp.Layers
         }
 
         /// <summary>
+        /// Objects created on this layer register themselves here; removing one goes through
+        /// RemoveObject, which removes it natively and resets its handle.
+        /// </summary>
+        void IEnParentNode.Add(EnNativeResource obj) => AddObject((EnObject)obj);
+
+        void IEnParentNode.Remove(EnNativeResource obj) => RemoveObject((EnObject)obj);
+
+        void IEnParentNode.RemoveAll(IEnumerable<EnNativeResource> objs) => RemoveObjects(objs.Cast<EnObject>().ToList());
+
+        /// <summary>
         /// 根据对象Id查找对象
         /// </summary>
-        public Object? FindObject(ulong id)
+        public EnObject? FindObject(ulong id)
         {
             if (_scene.TryGetValue(id, out var obj))
             {
@@ -84,15 +95,15 @@ namespace Enchart2dSharp.Layers
         /// 查找XY坐标位置的对象
         /// </summary>
         /// <param name="tolerance">匹配宽度</param>
-        public IList<Object> FindObject(double x, double y, uint tolerance = 1)
+        public IList<EnObject> FindObject(double x, double y, uint tolerance = 1)
         {
             // A zero tolerance gives an empty box, so nothing is searched.
             if (tolerance == 0)
             {
-                return Array.Empty<Object>();
+                return Array.Empty<EnObject>();
             }
 
-            var objs = new List<Object>();
+            var objs = new List<EnObject>();
             var ids = FindObjectFromXY(x, y, tolerance);
             foreach (var id in ids)
             {
@@ -144,7 +155,7 @@ namespace Enchart2dSharp.Layers
         /// Saves the given objects by id. Any exception, including a bad path, returns false, and
         /// missing folders are created.
         /// </summary>
-        public bool SerializeJson(string path, List<Object> objs)
+        public bool SerializeJson(string path, List<EnObject> objs)
         {
             try
             {
@@ -169,7 +180,7 @@ namespace Enchart2dSharp.Layers
                     }
 
                     // Native code returns zero on success.
-                    return Enchart2dApi.map_layer_serialize(Handle, fullPath, array.Array, objs.Count) == 0;
+                    return Enchart2dApi.map_layer_serialize(Handle, fullPath.ToNativeUtf8(), array.Array, objs.Count) == 0;
                 }
             }
             catch
@@ -182,9 +193,9 @@ namespace Enchart2dSharp.Layers
         /// Loads objects from a file. On any failure it returns whatever was built before the
         /// error, which may be empty.
         /// </summary>
-        public List<Object> DeserializeJson(string path)
+        public List<EnObject> DeserializeJson(string path)
         {
-            var ret = new List<Object>();
+            var ret = new List<EnObject>();
             try
             {
                 if (string.IsNullOrWhiteSpace(path))
@@ -195,16 +206,18 @@ namespace Enchart2dSharp.Layers
                 if (!System.IO.File.Exists(fullPath))
                     throw new FileNotFoundException("Json file not found: " + fullPath);
 
-                int size = 0;
+                // The size travels in and out through a one-element array.
+                int[] size = [0];
+                var pathBytes = fullPath.ToNativeUtf8();
                 // First call gets only the count; the second call fills the buffer with object
                 // info.
-                Enchart2dApi.map_layer_deserialize(Handle, fullPath, null, ref size);
-                using (var array = new PooledArray<enchart2d_object_info_t>(size))
+                Enchart2dApi.map_layer_deserialize(Handle, pathBytes, null!, size);
+                using (var array = new PooledArray<enchart2d_object_info_t>(size[0]))
                 {
-                    Enchart2dApi.map_layer_deserialize(Handle, fullPath, array.Array, ref size);
-                    for (int i = 0; i < size; ++i)
+                    Enchart2dApi.map_layer_deserialize(Handle, pathBytes, array.Array, size);
+                    for (int i = 0; i < size[0]; ++i)
                     {
-                        ret.Add(Object.CreateFromNative(this, array.Array[i]));
+                        ret.Add(EnObjectFactory.CreateFromNative(this, array.Array[i]));
                     }
                 }
                 return ret;

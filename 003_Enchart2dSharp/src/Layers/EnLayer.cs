@@ -6,7 +6,7 @@ namespace Enchart2dSharp.Layers
     /// Common state for chart layers. Properties cache the last values sent, and subclasses set
     /// Handle.
     /// </summary>
-    public abstract class Layer :IDisposable
+    public abstract class EnLayer : IDisposable
     {
         public IntPtr Handle { get; protected set; }
         public int ZIndex { get; private set; }
@@ -19,7 +19,7 @@ namespace Enchart2dSharp.Layers
 
         protected CompositeDisposable _disposables = new CompositeDisposable();
    
-        public Layer(EnChart chart)
+        public EnLayer(EnChart chart)
         {
             _chart = chart;
         }

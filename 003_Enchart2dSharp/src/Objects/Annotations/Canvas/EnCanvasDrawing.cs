@@ -1,35 +1,25 @@
-using Enchart2dSharp.Objects.Paints;
-using System.Windows;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Base;
 
 namespace Enchart2dSharp.Objects.Annotations.Canvas
 {
     /// <summary>
     /// Base for shapes drawn on a canvas annotation. Handle zero means disposed or detached, and
-    /// the transform properties cache the last values sent to native code.
+    /// the transform properties cache the last values sent to native code. The paint is created
+    /// lazily on first access, after Handle is set, because the paint is bound to that handle.
     /// </summary>
-    public abstract class CanvasDrawing : IDisposable
+    public abstract class EnCanvasDrawing : EnNativeResource
     {
-        public IntPtr Handle { get; protected set; } = IntPtr.Zero;
-
-        public Point Translation { get; protected set; } = new Point(0, 0);
-        public Point Scale { get; protected set; } = new Point(1, 1);
+        public EnXY Translation { get; protected set; } = new EnXY(0, 0);
+        public EnXY Scale { get; protected set; } = new EnXY(1, 1);
         public float Rotation { get; protected set; } = 0;
 
         public bool Disposed => Handle == IntPtr.Zero;
 
 
-        private CanvasAnnotation _parent;
+        private EnCanvasAnnotation _parent;
 
-        private Paint? _paint;
-        /// <summary>
-        /// The paint is created lazily on first access, after Handle is set, because the paint is
-        /// bound to that handle.
-        /// </summary>
-        public Paint Paint => _paint ?? (_paint = CreatePaint());
-
-        protected abstract Paint CreatePaint();
-
-        public CanvasDrawing(CanvasAnnotation parent, Func<nint> initialize)
+        public EnCanvasDrawing(EnCanvasAnnotation parent, Func<nint> initialize)
         {
             if (parent == null || initialize == null)
             {
@@ -40,7 +30,7 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
 
             try
             {
-                Handle = initialize();
+                _handle = initialize();
                 _parent = parent;
                 // Registration happens only after the native create succeeds; any failure,
                 // including from registration, is wrapped as InvalidOperationException.
@@ -53,13 +43,13 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
             }
         }
 
-        public void SetTranslation(Point translation)
+        public void SetTranslation(EnXY translation)
         {
             Translation = translation;
             Enchart2dApi.canvas_drawing_set_translation(Handle, (float)Translation.X, (float)Translation.Y);
         }
 
-        public void SetScale(Point scale)
+        public void SetScale(EnXY scale)
         {
             Scale = scale;
             Enchart2dApi.canvas_drawing_set_scale(Handle, (float)Scale.X, (float)Scale.Y);
@@ -72,15 +62,10 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
         }
 
         /// <summary>
-        /// Only clears the handle without telling the parent or freeing the paint; later Dispose
-        /// calls return at once.
+        /// The parent's RemoveDrawing removes the drawing natively and resets its handle; a drawing
+        /// already removed that way returns at once.
         /// </summary>
-        public void Reset()
-        {
-            Handle = IntPtr.Zero;
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             if (Disposed)
             {
@@ -93,7 +78,7 @@ namespace Enchart2dSharp.Objects.Annotations.Canvas
             _paint = null;
 
             _parent.RemoveDrawing(this);
-            Handle = IntPtr.Zero;
+            _handle = IntPtr.Zero;
             GC.SuppressFinalize(this);
         }
     }

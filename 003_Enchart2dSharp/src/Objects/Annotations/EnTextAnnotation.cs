@@ -1,7 +1,7 @@
+using Enchart2dSharp.Extension;
+using Enchart2dSharp.Core;
 using Enchart2dSharp.Defines;
-using Enchart2dSharp.Objects.Core;
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Utils;
+using Enchart2dSharp.Objects.Base;
 using System;
 using System.Text;
 
@@ -11,26 +11,25 @@ namespace Enchart2dSharp.Objects.Annotations
     /// Text label whose content, font and alignment live on the native side; getters read them back
     /// each time.
     /// </summary>
-    public class TextAnnotation : Annotation
+    public class EnTextAnnotation : EnAnnotation
     {
-        public TextAnnotation(Pivot parent, string text) : base(parent, () => Enchart2dApi.text_annotation_create_text_annotation(parent.Handle, text))
+        public override EnObjectType Type => EnObjectType.TextAnnotation;
+
+        /// <summary>
+        /// The parent is a pivot or a pivot annotation. Strings go to native code as UTF-8 with a
+        /// trailing zero byte.
+        /// </summary>
+        public EnTextAnnotation(EnObject parent, string text) : base(parent, () => Enchart2dApi.text_annotation_create_text_annotation_object(parent.Handle, text.ToNativeUtf8()))
         {
-            Type = ObjectType.TextAnnotation;
         }
 
-        public TextAnnotation(PivotAnnotation parent, string text) : base(parent, () => Enchart2dApi.text_annotation_create_text_annotation(parent.Handle, text))
+        internal EnTextAnnotation(IEnParentNode parent, IntPtr handle, ulong id) : base(parent, handle, id)
         {
-            Type = ObjectType.TextAnnotation;
-        }
-
-        internal TextAnnotation(IParentNode parent, IntPtr handle, ulong id) : base(parent, handle, id)
-        {
-            Type = ObjectType.TextAnnotation;
         }
 
         public void SetText(string text)
         {
-            Enchart2dApi.text_annotation_set_text(Handle, text);
+            Enchart2dApi.text_annotation_set_text(Handle, text.ToNativeUtf8());
         }
 
         public string GetText(Encoding? encoding = null)
@@ -51,7 +50,7 @@ namespace Enchart2dSharp.Objects.Annotations
 
         public void SetFontFamily(string fontfamily)
         {
-            Enchart2dApi.text_annotation_set_font_family(Handle, fontfamily);
+            Enchart2dApi.text_annotation_set_font_family(Handle, fontfamily.ToNativeUtf8());
         }
 
         /// <summary>
@@ -78,39 +77,39 @@ namespace Enchart2dSharp.Objects.Annotations
         {
             return Enchart2dApi.text_annotation_get_font_size(Handle);
         }
-        public void SetFontWeight(FontWeight fontWeight)
+        public void SetFontWeight(EnFontWeight fontWeight)
         {
             // Enum values cross the boundary as bytes, so members must fit in 0 to 255 and match
             // native codes.
             Enchart2dApi.text_annotation_set_font_weight(Handle, (byte)fontWeight);
         }
 
-        public FontWeight GetFontWeight()
+        public EnFontWeight GetFontWeight()
         {
-            return (FontWeight)Enchart2dApi.text_annotation_get_font_weight(Handle);
+            return (EnFontWeight)Enchart2dApi.text_annotation_get_font_weight(Handle);
         }
 
-        public void SetTextDecoration(TextDecoration decoration)
+        public void SetTextDecoration(EnTextDecoration decoration)
         {
             Enchart2dApi.text_annotation_set_text_decoration(Handle, (byte)decoration);
         }
 
-        public TextDecoration GetTextDecoration()
+        public EnTextDecoration GetTextDecoration()
         {
-            return (TextDecoration)Enchart2dApi.text_annotation_get_text_decoration(Handle);
+            return (EnTextDecoration)Enchart2dApi.text_annotation_get_text_decoration(Handle);
         }
 
-        public void SetTextAlign(TextAlign align)
+        public void SetTextAlign(EnTextAlign align)
         {
             Enchart2dApi.text_annotation_set_text_align(Handle, (byte)align);
         }
 
-        public TextAlign GetTextAlign()
+        public EnTextAlign GetTextAlign()
         {
-            return (TextAlign)Enchart2dApi.text_annotation_get_text_align(Handle);
+            return (EnTextAlign)Enchart2dApi.text_annotation_get_text_align(Handle);
         }
 
-        public void SetTextVerticalAlign(TextVerticalAlign align)
+        public void SetTextVerticalAlign(EnTextVerticalAlign align)
         {
             Enchart2dApi.text_annotation_set_text_vertical_align(Handle, (byte)align);
         }
@@ -118,9 +117,9 @@ namespace Enchart2dSharp.Objects.Annotations
         /// <summary>
         /// Despite its name, this reads the vertical alignment.
         /// </summary>
-        public TextVerticalAlign SetTextVerticalAlign()
+        public EnTextVerticalAlign SetTextVerticalAlign()
         {
-            return (TextVerticalAlign)Enchart2dApi.text_annotation_get_text_vertical_align(Handle);
+            return (EnTextVerticalAlign)Enchart2dApi.text_annotation_get_text_vertical_align(Handle);
         }
     }
 }
