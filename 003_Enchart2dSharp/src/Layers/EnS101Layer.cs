@@ -31,7 +31,7 @@ namespace Enchart2dSharp.Layers
             _chart.BeginInvoke(() =>
             {
                 // Handle is read when the queued action runs, not when Dispose is called.
-                Enchart2dApi.delete_s57_layer(_chart.Handle, Handle);
+                Enchart2dApi.delete_s101_layer(_chart.Handle, Handle);
             });
         }
 

@@ -153,7 +153,7 @@ namespace Enchart2dSharp.Objects.Base
                 default:
                     // Every type not listed above gets a combined stroke and fill paint. isInit is
                     // passed only here.
-                    return new EnStrokeFillPaint(this.Handle, isInit);
+                    return new EnStrokeFillPaint(this.Handle, false, isInit);
             }
         }
 

@@ -1,6 +1,7 @@
 using Enchart2dSharp.Core;
 using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Objects.Annotations;
+using Enchart2dSharp.Objects.Constraint;
 using Enchart2dSharp.Objects.Geographic;
 using Enchart2dSharp.Objects.Relative;
 
@@ -62,10 +63,19 @@ namespace Enchart2dSharp.Objects.Base
             Register<EnRelativeSquarePoint>(EnObjectType.RelativeSquarePoint);
             Register<EnRelativeSymbolMarker>(EnObjectType.RelativeSymbolMarker);
             Register<EnRelativeTextMarker>(EnObjectType.RelativeTextMarker);
+            // Constraint
+            Register<EnConstraintAreaPivot>(EnObjectType.ConstraintAreaPivot);
+            Register<EnConstraintLine>(EnObjectType.ConstraintLine);
+            Register<EnConstraintLinePivot>(EnObjectType.ConstraintLinePivot);
+            Register<EnConstraintPivot>(EnObjectType.ConstraintPivot);
+            Register<EnConstraintPoint>(EnObjectType.ConstraintPoint);
+            Register<EnConstraintPolygon>(EnObjectType.ConstraintPolygon);
+            Register<EnConstraintPolyline>(EnObjectType.ConstraintPolyline);
             // Annotation
             Register<EnPivotAnnotation>(EnObjectType.PivotAnnotation);
             Register<EnSymbolAnnotation>(EnObjectType.SymbolAnnotation);
             Register<EnTextAnnotation>(EnObjectType.TextAnnotation);
+            Register<EnOffScreenIndiacator>(EnObjectType.OffScreenIndicator);
         }
 
         private static void Register<T>(EnObjectType type) where T : EnObject
