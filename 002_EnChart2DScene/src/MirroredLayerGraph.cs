@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EnChart2D.Scene.Internal;
-using Enchart2dSharp.Charts;
 using Enchart2dSharp.Layers;
 
 namespace EnChart2D.Scene;

@@ -1,6 +1,3 @@
-using Enchart2dSharp.Charts;
-using Enchart2dSharp.Layers;
-
 namespace EnChart2D.Scene;
 
 /// <summary>Number of source nodes added, changed, and removed in one applied batch.</summary>

@@ -56,6 +56,8 @@ internal sealed class MirrorSync
     {
         lock (_gate)
         {
+            // Once detached, marks return before Schedule, so no further frames are requested.
+            if (_detached) return;
             // The set dedupes; the list is separate from the set that Take copies.
             if (_changedSet.Add(node))
                 _changed.Add(node);
@@ -69,6 +71,7 @@ internal sealed class MirrorSync
     {
         lock (_gate)
         {
+            if (_detached) return;
             // A node added and removed before the frame runs cancels out; nothing reaches the
             // mirror and no frame is scheduled.
             for (int i = 0; i < _added.Count; i++)
@@ -94,6 +97,7 @@ internal sealed class MirrorSync
     {
         lock (_gate)
         {
+            if (_detached) return;
             _added.Add(new(node, parent));
             Schedule();
         }
@@ -121,8 +125,9 @@ internal sealed class MirrorSync
             added = new(_added);
             _added.Clear();
 
-            // Changes come from the dedupe set, so order is lost but each node appears once.
-            changed = new(_changedSet!);
+            // Changes come from the dedupe set, so order is lost but each node appears once; the
+            // copy keeps reference identity, so nodes that compare equal stay apart.
+            changed = new(_changedSet, ReferenceEqualityComparer.Instance);
             _changed.Clear();
             _changedSet.Clear();
 
@@ -137,8 +142,7 @@ internal sealed class MirrorSync
         lock (_gate)
         {
             _detached = true;
-            // With the queues dropped, marks arriving before graph pruning schedule nothing
-            // useful.
+            // With the queues dropped, marks arriving before graph pruning are ignored.
             _scheduled = false;
             _changed.Clear(); _changedSet.Clear(); _added.Clear(); _removed.Clear();
         }

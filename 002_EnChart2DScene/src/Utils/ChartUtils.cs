@@ -1,5 +1,3 @@
-using Enchart2dSharp.Common;
-using Enchart2dSharp.Layers;
 using Enchart2dSharp.Objects.Base;
 using Enchart2dSharp.Paints;
 

@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -8,33 +7,33 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Arc outline given by a center, radius, start bearing and sweep; until Update runs the drawing
 /// stays at its all-zero starting values.
 /// </summary>
-public sealed class ArcNode : SceneNode<Arc>
+public sealed class ArcNode : SceneNode<EnArc>
 {
     public ArcNode(LayerGraph graph)
-        : base(new Arc(graph.Layer, 0, 0, 0, 0, 0), graph)
+        : base(new EnArc(graph.Layer, 0, 0, 0, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _radius;
 
-    [EncField]
+    [EnState]
     private double _startBearing;
 
-    [EncField]
+    [EnState]
     private double _sweepAngle;
 
     /// <summary>
     /// Each node starts with its own PaintDef; the setter stores the reference it is given, so a
     /// shared instance can be changed from outside.
     /// </summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -90,7 +89,7 @@ public sealed class ArcNode : SceneNode<Arc>
     /// Geometry is set before paint, and every value is pushed on each update, not just the ones
     /// that changed.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetRadius(_radius);

@@ -1,43 +1,41 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
-using System.Windows;
-using Point = System.Windows.Point;
+using Enchart2dSharp.Core.Structs;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Arrow from a start to an end coordinate, with head and stem sizes narrowed to float when drawn.
 /// </summary>
-public sealed class ArrowNode : SceneNode<Arrow>
+public sealed class ArrowNode : SceneNode<EnArrow>
 {
     public ArrowNode(LayerGraph graph)
-        : base(new Arrow(graph.Layer, new Point(0, 0), new Point(0, 0)), graph)
+        : base(new EnArrow(graph.Layer, new EnLonLat(0, 0), new EnLonLat(0, 0)), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _startLon;
 
-    [EncField]
+    [EnState]
     private double _startLat;
 
-    [EncField]
+    [EnState]
     private double _endLon;
 
-    [EncField]
+    [EnState]
     private double _endLat;
 
-    [EncField]
+    [EnState]
     private double _headWidth;
 
-    [EncField]
+    [EnState]
     private double _headHeight;
 
-    [EncField]
+    [EnState]
     private double _stemThick;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Start
@@ -97,12 +95,12 @@ public sealed class ArrowNode : SceneNode<Arrow>
         }
     }
 
-    public override void Update()
+    protected override void Update()
     {
-        // The WPF Point carries longitude as X and latitude as Y; swapping them mirrors the arrow
-        // across the diagonal.
-        Root.SetStart(new Point(_startLon, _startLat));
-        Root.SetEnd(new Point(_endLon, _endLat));
+        // Longitude goes first in each EnLonLat; swapping them mirrors the arrow across the
+        // diagonal.
+        Root.SetStart(new EnLonLat(_startLon, _startLat));
+        Root.SetEnd(new EnLonLat(_endLon, _endLat));
         // Head and stem sizes are narrowed to float here, while coordinates keep double precision.
         Root.SetHeadWidth((float)_headWidth);
         Root.SetHeadHeight((float)_headHeight);

@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -7,32 +6,32 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// Ring segment between an inner and an outer radius, starting at a bearing and covering a sweep.
 /// </summary>
-public sealed class BlockArcNode : SceneNode<BlockArc>
+public sealed class BlockArcNode : SceneNode<EnBlockArc>
 {
     public BlockArcNode(LayerGraph graph)
-        : base(new BlockArc(graph.Layer, 0, 0, 0, 0, 0, 0), graph)
+        : base(new EnBlockArc(graph.Layer, 0, 0, 0, 0, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _outerRadius;
 
-    [EncField]
+    [EnState]
     private double _innerRadius;
 
-    [EncField]
+    [EnState]
     private double _startBearing;
 
-    [EncField]
+    [EnState]
     private double _sweepAngle;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -96,7 +95,7 @@ public sealed class BlockArcNode : SceneNode<BlockArc>
     /// <summary>
     /// Both radii are set before the angles, and paint goes last.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetOuterRadius(_outerRadius);

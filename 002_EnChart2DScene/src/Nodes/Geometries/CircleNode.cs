@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -7,23 +6,23 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// The 64 passed in the constructor is a fixed drawing argument; no property here changes it.
 /// </summary>
-public sealed class CircleNode : SceneNode<Circle>
+public sealed class CircleNode : SceneNode<EnCircle>
 {
     public CircleNode(LayerGraph graph)
-        : base(new Circle(graph.Layer, 0, 0, 0, 64), graph)
+        : base(new EnCircle(graph.Layer, 0, 0, 0, 64), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _radius;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -58,7 +57,7 @@ public sealed class CircleNode : SceneNode<Circle>
     /// <summary>
     /// Only center, radius and paint are pushed; the 64 from construction stays as it was.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetRadius(_radius);

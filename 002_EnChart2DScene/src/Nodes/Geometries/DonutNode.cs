@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -7,26 +6,26 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// Full ring drawn from a center and two radii, with no start angle or sweep.
 /// </summary>
-public sealed class DonutNode : SceneNode<Donut>
+public sealed class DonutNode : SceneNode<EnDonut>
 {
     public DonutNode(LayerGraph graph)
-        : base(new Donut(graph.Layer, 0, 0, 0, 0), graph)
+        : base(new EnDonut(graph.Layer, 0, 0, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _outerRadius;
 
-    [EncField]
+    [EnState]
     private double _innerRadius;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -71,7 +70,7 @@ public sealed class DonutNode : SceneNode<Donut>
     /// <summary>
     /// Radii are pushed outer first, then inner, then paint.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetOuterRadius(_outerRadius);

@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -8,29 +7,29 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Ellipse with width, height and rotation about its center; the 64 in the constructor is fixed and
 /// not exposed as a property.
 /// </summary>
-public sealed class EllipseNode : SceneNode<Ellipse>
+public sealed class EllipseNode : SceneNode<EnEllipse>
 {
     public EllipseNode(LayerGraph graph)
-        : base(new Ellipse(graph.Layer, 0, 0, 0, 0, 0, 64), graph)
+        : base(new EnEllipse(graph.Layer, 0, 0, 0, 0, 0, 64), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _width;
 
-    [EncField]
+    [EnState]
     private double _height;
 
-    [EncField]
+    [EnState]
     private double _rotation;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -84,7 +83,7 @@ public sealed class EllipseNode : SceneNode<Ellipse>
     /// <summary>
     /// Every stored value is pushed on each update, with paint last.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetWidth(_width);

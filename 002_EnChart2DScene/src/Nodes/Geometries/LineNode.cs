@@ -1,35 +1,32 @@
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
-using Point = System.Windows.Point;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
-/// Straight segment between two coordinates, each passed as a WPF Point with longitude as X and
-/// latitude as Y.
+/// Straight segment between two coordinates, each passed as an EnLonLat, longitude first.
 /// </summary>
-public sealed class LineNode : SceneNode<Line>
+public sealed class LineNode : SceneNode<EnLine>
 {
     public LineNode(LayerGraph graph)
-        : base(new Line(graph.Layer, new Point(0, 0), new Point(0, 0)), graph)
+        : base(new EnLine(graph.Layer, new EnLonLat(0, 0), new EnLonLat(0, 0)), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _startLon;
 
-    [EncField]
+    [EnState]
     private double _startLat;
 
-    [EncField]
+    [EnState]
     private double _endLon;
 
-    [EncField]
+    [EnState]
     private double _endLat;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Start
@@ -66,10 +63,10 @@ public sealed class LineNode : SceneNode<Line>
     /// <summary>
     /// Both ends are pushed on every update, even if only one of them changed.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
-        Root.SetStart(new Point(_startLon, _startLat));
-        Root.SetEnd(new Point(_endLon, _endLat));
+        Root.SetStart(new EnLonLat(_startLon, _startLat));
+        Root.SetEnd(new EnLonLat(_endLon, _endLat));
         ChartUtils.ApplyPaint(Root, _paint);
     }
 }

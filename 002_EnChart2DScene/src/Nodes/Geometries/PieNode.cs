@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -7,29 +6,29 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// Filled wedge from the center, given by radius, start bearing and sweep.
 /// </summary>
-public sealed class PieNode : SceneNode<Pie>
+public sealed class PieNode : SceneNode<EnPie>
 {
     public PieNode(LayerGraph graph)
-        : base(new Pie(graph.Layer, 0, 0, 0, 0, 0), graph)
+        : base(new EnPie(graph.Layer, 0, 0, 0, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _radius;
 
-    [EncField]
+    [EnState]
     private double _startBearing;
 
-    [EncField]
+    [EnState]
     private double _sweepAngle;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -82,7 +81,7 @@ public sealed class PieNode : SceneNode<Pie>
     /// <summary>
     /// Same order of steps as the arc node: center, radius, angles, then paint.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetRadius(_radius);

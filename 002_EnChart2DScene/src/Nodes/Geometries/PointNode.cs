@@ -1,25 +1,25 @@
 using EnChart2D.Scene.Utils;
-using Geom = Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Geographic;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
-/// Single marker at one coordinate; the alias keeps it apart from System.Windows.Point.
+/// Single marker at one coordinate.
 /// </summary>
-public sealed class PointNode : SceneNode<Geom.Point>
+public sealed class PointNode : SceneNode<EnPoint>
 {
     public PointNode(LayerGraph graph)
-        : base(new Geom.Point(graph.Layer, 0, 0), graph)
+        : base(new EnPoint(graph.Layer, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat LonLat
@@ -42,7 +42,7 @@ public sealed class PointNode : SceneNode<Geom.Point>
         }
     }
 
-    public override void Update()
+    protected override void Update()
     {
         // SetCoordinate takes longitude first, then latitude.
         Root.SetCoordinate(_lon, _lat);

@@ -1,27 +1,25 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
-using Point = System.Windows.Point;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Closed outline built from a list of coordinates; it starts with none.
 /// </summary>
-public sealed class PolygonNode : SceneNode<Polygon>
+public sealed class PolygonNode : SceneNode<EnPolygon>
 {
     public PolygonNode(LayerGraph graph)
-        : base(new Polygon(graph.Layer, new List<System.Windows.Point>()), graph)
+        : base(new EnPolygon(graph.Layer, new List<EnLonLat>()), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
-    [EncField]
+    [EnState]
     private List<LonLat> _points = [];
 
     public IReadOnlyList<LonLat> Shell
@@ -45,11 +43,11 @@ public sealed class PolygonNode : SceneNode<Polygon>
         }
     }
 
-    public override void Update()
+    protected override void Update()
     {
-        // A new list of points is built on every update, with longitude as X and latitude as Y; an
-        // empty shell is passed on as is.
-        Root.SetPolygon(_points.Select(p => new Point(p.Lon, p.Lat)).ToList());
+        // A new list of points is built on every update, longitude first; an empty shell is passed
+        // on as is.
+        Root.SetPolygon(_points.Select(p => new EnLonLat(p.Lon, p.Lat)).ToList());
         ChartUtils.ApplyPaint(Root, _paint);
     }
 }

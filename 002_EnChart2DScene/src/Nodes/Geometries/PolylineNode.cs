@@ -1,27 +1,25 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
-using Point = System.Windows.Point;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Open path through an ordered list of coordinates; it starts with none.
 /// </summary>
-public sealed class PolylineNode : SceneNode<Polyline>
+public sealed class PolylineNode : SceneNode<EnPolyline>
 {
     public PolylineNode(LayerGraph graph)
-        : base(new Polyline(graph.Layer, new List<Point>()), graph)
+        : base(new EnPolyline(graph.Layer, new List<EnLonLat>()), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
-    [EncField]
+    [EnState]
     private List<LonLat> _points = [];
 
     public IReadOnlyList<LonLat> Path
@@ -44,11 +42,11 @@ public sealed class PolylineNode : SceneNode<Polyline>
         }
     }
 
-    public override void Update()
+    protected override void Update()
     {
         // The full point list is rebuilt and resent on every update, so cost grows with path
         // length.
-        Root.SetLine(_points.Select(p => new Point(p.Lon, p.Lat)).ToList());
+        Root.SetLine(_points.Select(p => new EnLonLat(p.Lon, p.Lat)).ToList());
         ChartUtils.ApplyPaint(Root, _paint);
     }
 }

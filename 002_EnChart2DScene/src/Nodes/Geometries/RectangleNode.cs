@@ -1,5 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
-using Enchart2dSharp.Objects.Layers;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Geometries;
@@ -7,26 +6,26 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// Axis-aligned box given by its center, width and height, with no rotation.
 /// </summary>
-public sealed class RectangleNode : SceneNode<Rectangle>
+public sealed class RectangleNode : SceneNode<EnRectangle>
 {
     public RectangleNode(LayerGraph graph)
-        : base(new Rectangle(graph.Layer, 0, 0, 0, 0), graph)
+        : base(new EnRectangle(graph.Layer, 0, 0, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
-    [EncField]
+    [EnState]
     private double _width;
 
-    [EncField]
+    [EnState]
     private double _height;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     public LonLat Center
@@ -70,7 +69,7 @@ public sealed class RectangleNode : SceneNode<Rectangle>
     /// <summary>
     /// Center is pushed before the size, and paint goes last.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
         Root.SetWidth(_width);

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -10,30 +9,30 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Sector whose center is anchored relative to a pivot node, extending outward
 /// by <c>Radius</c> from <c>StartBearing</c> to <c>StartBearing+SweepAngle</c>.
 /// </summary>
-public sealed class RelativeArcNode : SceneNode<Arc>
+public sealed class RelativeArcNode : SceneNode<EnRelativeArc>
 {
     /// <summary>Bearing of the sector center in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _bearing;
 
     /// <summary>Distance of the sector center from the pivot in metres.</summary>
-    [EncField]
+    [EnState]
     private double _distance;
 
     /// <summary>Outer radius of the sector in metres.</summary>
-    [EncField]
+    [EnState]
     private double _radius;
 
     /// <summary>Bearing of the first edge of the sector in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _startBearing;
 
     /// <summary>Angular extent of the sector in degrees.</summary>
-    [EncField]
+    [EnState]
     private double _sweepAngle;
 
-    /// <summary>Paint applied to the native Arc renderable.</summary>
-    [EncField]
+    /// <summary>Paint applied to the native EnRelativeArc renderable.</summary>
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -41,21 +40,21 @@ public sealed class RelativeArcNode : SceneNode<Arc>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeArcNode(PivotNode parent)
-        : base(new Arc(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeArc(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Arc node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeArcNode(RelativePivotNode parent)
-        : base(new Arc(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeArc(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Arc node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeArcNode(PivotAnnotationNode parent)
-        : base(new Arc(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeArc(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>Bearing and distance of the sector center, resolved from the pivot on each frame.</summary>
     public BearingDistance BearingDistance
@@ -93,7 +92,7 @@ public sealed class RelativeArcNode : SceneNode<Arc>
         set { _sweepAngle = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Arc renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeArc renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -101,7 +100,7 @@ public sealed class RelativeArcNode : SceneNode<Arc>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // Bearing and distance are passed straight through as the center; the renderable resolves
         // them against the pivot it was created under.

@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -10,59 +10,59 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Arrow whose endpoints are anchored relative to a pivot node by bearing and distance,
 /// applied on each sync pass.
 /// </summary>
-public sealed class RelativeArrowNode : SceneNode<Arrow>
+public sealed class RelativeArrowNode : SceneNode<EnRelativeArrow>
 {
     /// <summary>Start of the arrow in polar form.</summary>
-    [EncField]
+    [EnState]
     private double _startBearing;
 
     /// <summary>
     /// Pairs with the start bearing above; the Start property always reads and writes both
     /// together.
     /// </summary>
-    [EncField]
+    [EnState]
     private double _startDistance;
 
     /// <summary>End of the arrow in polar form.</summary>
-    [EncField]
+    [EnState]
     private double _endBearing;
 
-    [EncField]
+    [EnState]
     private double _endDistance;
 
     /// <summary>
     /// Head width, head height and stem thickness are stored as double but narrowed to float when
     /// applied.
     /// </summary>
-    [EncField]
+    [EnState]
     private double _headWidth;
 
-    [EncField]
+    [EnState]
     private double _headHeight;
 
-    [EncField]
+    [EnState]
     private double _stemThick;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
     /// Initialises a Relative Arrow node beneath a pivot container.
     /// </summary>
     public RelativeArrowNode(PivotNode parent)
-        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeArrow(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>
     /// Initialises a Relative Arrow node beneath a relative-pivot container.
     /// </summary>
     public RelativeArrowNode(RelativePivotNode parent)
-        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeArrow(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>
     /// Initialises a Relative Arrow node beneath a pivot annotation container.
     /// </summary>
     public RelativeArrowNode(PivotAnnotationNode parent)
-        : base(new Arrow(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeArrow(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>Bearing and Distance of the arrow start, resolved from the pivot on each frame.</summary>
     public BearingDistance Start
@@ -100,7 +100,7 @@ public sealed class RelativeArrowNode : SceneNode<Arrow>
         set { _stemThick = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Arrow renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeArrow renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -108,12 +108,12 @@ public sealed class RelativeArrowNode : SceneNode<Arrow>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
-        // The polar start is packed into a Point with bearing as X and distance as Y; the Arrow
-        // renderable receives it in that order.
-        Root.SetStart(new Point(_startBearing, _startDistance));
-        Root.SetEnd(new Point(_endBearing, _endDistance));
+        // The polar start is packed bearing first, then distance; the Arrow renderable receives it
+        // in that order.
+        Root.SetStart(new EnBearingDistance(_startBearing, _startDistance));
+        Root.SetEnd(new EnBearingDistance(_endBearing, _endDistance));
         // Narrowing to float loses precision beyond about seven significant digits, which is
         // harmless for on-screen sizes.
         Root.SetHeadWidth((float)_headWidth);

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -9,22 +9,22 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Circle whose center is anchored relative to a pivot node via Bearing and Distance.
 /// The center moves with the parent on every sync pass.
 /// </summary>
-public sealed class RelativeCircleNode : SceneNode<Circle>
+public sealed class RelativeCircleNode : SceneNode<EnRelativeCircle>
 {
     /// <summary>Bearing of the circle center in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _bearing;
 
     /// <summary>Distance of the circle center from the pivot in metres.</summary>
-    [EncField]
+    [EnState]
     private double _distance;
 
     /// <summary>Radius of the circle in metres.</summary>
-    [EncField]
+    [EnState]
     private double _radius;
 
-    /// <summary>Paint applied to the native Circle renderable.</summary>
-    [EncField]
+    /// <summary>Paint applied to the native EnRelativeCircle renderable.</summary>
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -32,21 +32,21 @@ public sealed class RelativeCircleNode : SceneNode<Circle>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeCircleNode(PivotNode parent)
-        : base(new Circle(parent.Root, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeCircle(parent.Root, 0, 0, 0, 64), parent) { }
 
     /// <summary>
     /// Initialises a Relative Circle node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeCircleNode(RelativePivotNode parent)
-        : base(new Circle(parent.Root, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeCircle(parent.Root, 0, 0, 0, 64), parent) { }
 
     /// <summary>
     /// Initialises a Relative Circle node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeCircleNode(PivotAnnotationNode parent)
-        : base(new Circle(parent.Root, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeCircle(parent.Root, 0, 0, 0, 64), parent) { }
 
     /// <summary>Bearing and distance of the circle center, resolved from the pivot on each frame.</summary>
     public BearingDistance BearingDistance
@@ -65,7 +65,7 @@ public sealed class RelativeCircleNode : SceneNode<Circle>
         set { _radius = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Circle renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeCircle renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -73,7 +73,7 @@ public sealed class RelativeCircleNode : SceneNode<Circle>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The center is always given relative to the pivot that owns the renderable, never as a
         // geographic coordinate.

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -9,30 +9,30 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Ellipse whose center is anchored relative to a pivot node via Bearing and Distance.
 /// The center moves with the pivot, and <c>Rotation</c> sets the ellipse orientation.
 /// </summary>
-public sealed class RelativeEllipseNode : SceneNode<Ellipse>
+public sealed class RelativeEllipseNode : SceneNode<EnRelativeEllipse>
 {
     /// <summary>Bearing of the ellipse center in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _bearing;
 
     /// <summary>Distance of the ellipse center from the pivot in metres.</summary>
-    [EncField]
+    [EnState]
     private double _distance;
 
     /// <summary>Width of the ellipse in metres.</summary>
-    [EncField]
+    [EnState]
     private double _width;
 
     /// <summary>Height of the ellipse in metres.</summary>
-    [EncField]
+    [EnState]
     private double _height;
 
     /// <summary>Rotation of the ellipse in degrees.</summary>
-    [EncField]
+    [EnState]
     private double _rotation;
 
-    /// <summary>Paint applied to the native Ellipse renderable.</summary>
-    [EncField]
+    /// <summary>Paint applied to the native EnRelativeEllipse renderable.</summary>
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -40,21 +40,21 @@ public sealed class RelativeEllipseNode : SceneNode<Ellipse>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeEllipseNode(PivotNode parent)
-        : base(new Ellipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeEllipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
 
     /// <summary>
     /// Initialises a Relative Ellipse node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeEllipseNode(RelativePivotNode parent)
-        : base(new Ellipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeEllipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
 
     /// <summary>
     /// Initialises a Relative Ellipse node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeEllipseNode(PivotAnnotationNode parent)
-        : base(new Ellipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
+        : base(new EnRelativeEllipse(parent.Root, 0, 0, 0, 0, 0, 64), parent) { }
 
     /// <summary>Bearing and distance of the ellipse center, resolved from the pivot on each frame.</summary>
     public BearingDistance BearingDistance
@@ -89,7 +89,7 @@ public sealed class RelativeEllipseNode : SceneNode<Ellipse>
         set { _rotation = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Ellipse renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeEllipse renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -97,7 +97,7 @@ public sealed class RelativeEllipseNode : SceneNode<Ellipse>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The center is placed first so that the size and rotation below apply about that point.
         Root.SetCenter(_bearing, _distance);

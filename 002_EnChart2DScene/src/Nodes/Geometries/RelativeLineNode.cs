@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -10,26 +10,26 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Line whose endpoints are anchored relative to a pivot node by bearing and distance,
 /// applied on each sync pass.
 /// </summary>
-public sealed class RelativeLineNode : SceneNode<Line>
+public sealed class RelativeLineNode : SceneNode<EnRelativeLine>
 {
     /// <summary>Start of the line in polar form.</summary>
-    [EncField]
+    [EnState]
     private double _startBearing;
 
     /// <summary>
     /// Belongs with the start bearing; the start point is always read and written as a single pair.
     /// </summary>
-    [EncField]
+    [EnState]
     private double _startDistance;
 
     /// <summary>End of the line in polar form.</summary>
-    [EncField]
+    [EnState]
     private double _endBearing;
 
-    [EncField]
+    [EnState]
     private double _endDistance;
 
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -37,21 +37,21 @@ public sealed class RelativeLineNode : SceneNode<Line>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeLineNode(PivotNode parent)
-        : base(new Line(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeLine(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>
     /// Initialises a Relative Line node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeLineNode(RelativePivotNode parent)
-        : base(new Line(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeLine(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>
     /// Initialises a Relative Line node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeLineNode(PivotAnnotationNode parent)
-        : base(new Line(parent.Root, new Point(0, 0), new Point(0, 0)), parent) { }
+        : base(new EnRelativeLine(parent.Root, new EnBearingDistance(0, 0), new EnBearingDistance(0, 0)), parent) { }
 
     /// <summary>Bearing and Distance of the line start, resolved from the pivot on each frame.</summary>
     public BearingDistance Start
@@ -71,7 +71,7 @@ public sealed class RelativeLineNode : SceneNode<Line>
         set { _endBearing = value.Bearing; _endDistance = value.Distance; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Line renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeLine renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -79,12 +79,12 @@ public sealed class RelativeLineNode : SceneNode<Line>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
-        // Bearing goes into X and distance into Y of the Point; the Line renderable reads each
-        // endpoint in that order.
-        Root.SetStart(new Point(_startBearing, _startDistance));
-        Root.SetEnd(new Point(_endBearing, _endDistance));
+        // Bearing goes first and distance second; the Line renderable reads each endpoint in that
+        // order.
+        Root.SetStart(new EnBearingDistance(_startBearing, _startDistance));
+        Root.SetEnd(new EnBearingDistance(_endBearing, _endDistance));
         // Paint is applied after both endpoints on every pass.
         ChartUtils.ApplyPaint(Root, Paint);
     }

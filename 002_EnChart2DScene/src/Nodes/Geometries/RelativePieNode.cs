@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -10,30 +9,30 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Pie slice whose center is anchored relative to a pivot node, extending radially
 /// from the center between <c>StartBearing</c> and <c>StartBearing+SweepAngle</c>.
 /// </summary>
-public sealed class RelativePieNode : SceneNode<Pie>
+public sealed class RelativePieNode : SceneNode<EnRelativePie>
 {
     /// <summary>Bearing of the slice center in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _bearing;
 
     /// <summary>Distance of the slice center from the pivot in metres.</summary>
-    [EncField]
+    [EnState]
     private double _distance;
 
     /// <summary>Radius of the slice in metres.</summary>
-    [EncField]
+    [EnState]
     private double _radius;
 
     /// <summary>Bearing of the first edge of the slice in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _startBearing;
 
     /// <summary>Angular extent of the slice in degrees.</summary>
-    [EncField]
+    [EnState]
     private double _sweepAngle;
 
-    /// <summary>Paint applied to the native Pie renderable.</summary>
-    [EncField]
+    /// <summary>Paint applied to the native EnRelativePie renderable.</summary>
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -41,21 +40,21 @@ public sealed class RelativePieNode : SceneNode<Pie>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativePieNode(PivotNode parent)
-        : base(new Pie(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativePie(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Pie node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativePieNode(RelativePivotNode parent)
-        : base(new Pie(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativePie(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Pie node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativePieNode(PivotAnnotationNode parent)
-        : base(new Pie(parent.Root, 0, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativePie(parent.Root, 0, 0, 0, 0, 0), parent) { }
 
     /// <summary>Bearing and distance of the slice center, resolved from the pivot on each frame.</summary>
     public BearingDistance BearingDistance
@@ -89,7 +88,7 @@ public sealed class RelativePieNode : SceneNode<Pie>
         set { _sweepAngle = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Pie renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativePie renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -97,7 +96,7 @@ public sealed class RelativePieNode : SceneNode<Pie>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The slice center is relative to the pivot; the slice edges run out from this point by
         // the radius.

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -9,26 +9,26 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// Rectangle whose center is anchored relative to a pivot node via Bearing and Distance.
 /// The center moves with the pivot on every sync pass.
 /// </summary>
-public sealed class RelativeRectangleNode : SceneNode<Rectangle>
+public sealed class RelativeRectangleNode : SceneNode<EnRelativeRectangle>
 {
     /// <summary>Bearing of the rectangle center in degrees relative to the pivot yaw.</summary>
-    [EncField]
+    [EnState]
     private double _bearing;
 
     /// <summary>Distance of the rectangle center from the pivot in metres.</summary>
-    [EncField]
+    [EnState]
     private double _distance;
 
     /// <summary>Width of the rectangle in metres.</summary>
-    [EncField]
+    [EnState]
     private double _width;
 
     /// <summary>Height of the rectangle in metres.</summary>
-    [EncField]
+    [EnState]
     private double _height;
 
-    /// <summary>Paint applied to the native Rectangle renderable.</summary>
-    [EncField]
+    /// <summary>Paint applied to the native EnRelativeRectangle renderable.</summary>
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -36,21 +36,21 @@ public sealed class RelativeRectangleNode : SceneNode<Rectangle>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeRectangleNode(PivotNode parent)
-        : base(new Rectangle(parent.Root, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeRectangle(parent.Root, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Rectangle node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeRectangleNode(RelativePivotNode parent)
-        : base(new Rectangle(parent.Root, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeRectangle(parent.Root, 0, 0, 0, 0), parent) { }
 
     /// <summary>
     /// Initialises a Relative Rectangle node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeRectangleNode(PivotAnnotationNode parent)
-        : base(new Rectangle(parent.Root, 0, 0, 0, 0), parent) { }
+        : base(new EnRelativeRectangle(parent.Root, 0, 0, 0, 0), parent) { }
 
     /// <summary>Bearing and distance of the rectangle center, resolved from the pivot on each frame.</summary>
     public BearingDistance BearingDistance
@@ -75,7 +75,7 @@ public sealed class RelativeRectangleNode : SceneNode<Rectangle>
         set { _height = value; MarkDirty(); }
     }
 
-    /// <summary>Paint applied to the native Rectangle renderable.</summary>
+    /// <summary>Paint applied to the native EnRelativeRectangle renderable.</summary>
     public PaintDef Paint
     {
         get => _paint;
@@ -83,7 +83,7 @@ public sealed class RelativeRectangleNode : SceneNode<Rectangle>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The rectangle is placed by its center, so the width and height set below extend evenly
         // on both sides.

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Defines;
 using Enchart2dSharp.Objects.Annotations;
 using EnChart2D.Scene.Nodes.Groups;
@@ -9,58 +10,58 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 /// <summary>
 /// Text annotation whose position is anchored relative to a pivot node via pixel
 /// offsets. The text translation is updated on each sync pass from stored X/Y values.
-/// Default vertical alignment is <see cref="TextVerticalAlign.Middle"/>.
+/// Default vertical alignment is <see cref="EnTextVerticalAlign.Center"/>.
 /// </summary>
-public sealed class RelativeTextNode : SceneNode<TextAnnotation>
+public sealed class RelativeTextNode : SceneNode<EnTextAnnotation>
 {
     /// <summary>X translation added to the pivot position.</summary>
-    [EncField]
+    [EnState]
     private double _x;
 
     /// <summary>Y translation added to the pivot position.</summary>
-    [EncField]
+    [EnState]
     private double _y;
 
     /// <summary>Horizontal alignment of the text relative to the pivot coordinate.</summary>
-    [EncField]
-    private TextAlign _textAlign;
+    [EnState]
+    private EnTextAlign _textAlign;
 
     /// <summary>Paint applied to the text annotation (sets text colour).</summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>The text string to display.</summary>
-    [EncField]
+    [EnState]
     private string _text = "";
 
     /// <summary>Font size of the text.</summary>
-    [EncField]
+    [EnState]
     private double _fontSize = 11;
 
     /// <summary>Vertical alignment of the text relative to the pivot coordinate.</summary>
-    [EncField]
-    private TextVerticalAlign _verticalAlign = TextVerticalAlign.Middle;
+    [EnState]
+    private EnTextVerticalAlign _verticalAlign = EnTextVerticalAlign.Center;
 
     /// <summary>
     /// Initialises a Relative Text node beneath a pivot container.
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin.</param>
     public RelativeTextNode(PivotNode parent)
-        : base(new TextAnnotation(parent.Root, ""), parent) { }
+        : base(new EnTextAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>
     /// Initialises a Relative Text node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin.</param>
     public RelativeTextNode(RelativePivotNode parent)
-        : base(new TextAnnotation(parent.Root, ""), parent) { }
+        : base(new EnTextAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>
     /// Initialises a Relative Text node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public RelativeTextNode(PivotAnnotationNode parent)
-        : base(new TextAnnotation(parent.Root, ""), parent) { }
+        : base(new EnTextAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>X and Y translation added to the pivot position.</summary>
     public PixelPoint Offset
@@ -95,14 +96,14 @@ public sealed class RelativeTextNode : SceneNode<TextAnnotation>
     }
 
     /// <summary>Text alignment of the text relative to the pivot coordinate.</summary>
-    public TextAlign TextAlign
+    public EnTextAlign TextAlign
     {
         get => _textAlign;
         set { _textAlign = value; MarkDirty(); }
     }
 
     /// <summary>Vertical alignment of the text relative to the pivot coordinate.</summary>
-    public TextVerticalAlign VerticalAlign
+    public EnTextVerticalAlign VerticalAlign
     {
         get => _verticalAlign;
         set { _verticalAlign = value; MarkDirty(); }
@@ -116,17 +117,16 @@ public sealed class RelativeTextNode : SceneNode<TextAnnotation>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
-        // The offset is narrowed to float for the renderable's translation; doubles beyond float
-        // range become infinity.
-        Root.SetTranslation((float)_x, (float)_y);
+        // The offset is passed on as the annotation's translation.
+        Root.SetTranslation(new EnXY(_x, _y));
         // Reads the Text property instead of the field; both give the same value here.
         Root.SetText(Text);
         // Font size is narrowed to float; the default of 11 applies until it is set.
         Root.SetFontSize((float)FontSize);
         Root.SetTextAlign(TextAlign);
-        // Vertical alignment defaults to Middle, while horizontal alignment defaults to the enum's
+        // Vertical alignment defaults to Center, while horizontal alignment defaults to the enum's
         // zero value.
         Root.SetTextVerticalAlign(VerticalAlign);
         // Paint sets the colour and is applied after the text and layout.

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using System.Windows;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Core.Structs;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -10,17 +10,17 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Renderable spline whose geographic coordinates are stored as an
-/// <see cref="EncField"/> list and applied to the native <see cref="Spline"/>
+/// <see cref="EnStateAttribute"/> list and applied to the native <see cref="EnSpline"/>
 /// renderable on each sync pass.
 /// </summary>
-public sealed class SplineNode : SceneNode<Spline>
+public sealed class SplineNode : SceneNode<EnSpline>
 {
     /// <summary>Paint applied to the native Spline renderable.</summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>Geographic waypoints forming the spline path.</summary>
-    [EncField]
+    [EnState]
     private List<LonLat> _points = new();
 
     /// <summary>
@@ -28,7 +28,7 @@ public sealed class SplineNode : SceneNode<Spline>
     /// </summary>
     /// <param name="graph">The LayerGraph whose layer hosts the new Spline.</param>
     public SplineNode(LayerGraph graph)
-        : base(new Spline(graph.Layer, new List<Point>()), graph) { }
+        : base(new EnSpline(graph.Layer, new List<EnLonLat>()), graph) { }
 
     /// <summary>Geographic waypoints forming the spline path.</summary>
     public IReadOnlyList<LonLat> Path
@@ -49,11 +49,10 @@ public sealed class SplineNode : SceneNode<Spline>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
-        // Each waypoint becomes a Point with longitude as X and latitude as Y; an empty path sends
-        // an empty list.
-        Root.SetPoints(_points.Select(p => new Point(p.Lon, p.Lat)).ToList());
+        // Each waypoint becomes an EnLonLat, longitude first; an empty path sends an empty list.
+        Root.SetPoints(_points.Select(p => new EnLonLat(p.Lon, p.Lat)).ToList());
         // Paint is applied after the points.
         ChartUtils.ApplyPaint(Root, Paint);
     }

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -7,25 +7,25 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Renderable square-point marker whose geographic coordinate and size are stored as
-/// <see cref="EncField"/> values and applied to the native <see cref="SquarePoint"/>
+/// <see cref="EnStateAttribute"/> values and applied to the native <see cref="EnSquarePoint"/>
 /// renderable on each sync pass.
 /// </summary>
-public sealed class SquarePointNode : SceneNode<SquarePoint>
+public sealed class SquarePointNode : SceneNode<EnSquarePoint>
 {
     /// <summary>Geographic longitude of the marker.</summary>
-    [EncField]
+    [EnState]
     private double _lon;
 
     /// <summary>Geographic latitude of the marker.</summary>
-    [EncField]
+    [EnState]
     private double _lat;
 
     /// <summary>Size of the square marker.</summary>
-    [EncField]
+    [EnState]
     private double _size;
 
     /// <summary>Paint applied to the native SquarePoint renderable.</summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>
@@ -33,7 +33,7 @@ public sealed class SquarePointNode : SceneNode<SquarePoint>
     /// </summary>
     /// <param name="graph">The LayerGraph whose layer hosts the new SquarePoint.</param>
     public SquarePointNode(LayerGraph graph)
-        : base(new SquarePoint(graph.Layer, 0, 0, 0.0f), graph) { }
+        : base(new EnSquarePoint(graph.Layer, 0, 0, 0.0f), graph) { }
 
     /// <summary>Geographic position of the marker as a <see cref="LonLat"/>.</summary>
     public LonLat LonLat
@@ -60,7 +60,7 @@ public sealed class SquarePointNode : SceneNode<SquarePoint>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The coordinate is geographic, not relative to a pivot, unlike the relative nodes.
         Root.SetCoordinate(_lon, _lat);

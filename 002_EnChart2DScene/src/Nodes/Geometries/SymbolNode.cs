@@ -7,17 +7,17 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Renderable symbol whose image key and paint are stored as
-/// <see cref="EncField"/> values and applied to the native <see cref="SymbolAnnotation"/>
+/// <see cref="EnStateAttribute"/> values and applied to the native <see cref="EnSymbolAnnotation"/>
 /// renderable on each sync pass.
 /// </summary>
-public sealed class SymbolNode : SceneNode<SymbolAnnotation>
+public sealed class SymbolNode : SceneNode<EnSymbolAnnotation>
 {
     /// <summary>Paint applied to the native SymbolAnnotation renderable.</summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>Key of the symbol image to display.</summary>
-    [EncField]
+    [EnState]
     private string _imageKey = "";
 
     /// <summary>
@@ -25,21 +25,21 @@ public sealed class SymbolNode : SceneNode<SymbolAnnotation>
     /// </summary>
     /// <param name="parent">Pivot group providing the coordinate origin and layer.</param>
     public SymbolNode(PivotNode parent)
-        : base(new SymbolAnnotation(parent.Root, ""), parent) { }
+        : base(new EnSymbolAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>
     /// Initialises a Symbol node beneath a relative-pivot container.
     /// </summary>
     /// <param name="parent">Relative-pivot group providing the coordinate origin and layer.</param>
     public SymbolNode(RelativePivotNode parent)
-        : base(new SymbolAnnotation(parent.Root, ""), parent) { }
+        : base(new EnSymbolAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>
     /// Initialises a Symbol node beneath a pivot annotation container.
     /// </summary>
     /// <param name="parent">Pivot annotation group providing the coordinate origin.</param>
     public SymbolNode(PivotAnnotationNode parent)
-        : base(new SymbolAnnotation(parent.Root, ""), parent) { }
+        : base(new EnSymbolAnnotation(parent.Root, ""), parent) { }
 
     /// <summary>Key of the symbol image to display.</summary>
     public string ImageKey
@@ -58,7 +58,7 @@ public sealed class SymbolNode : SceneNode<SymbolAnnotation>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The key is sent unchanged on every pass; this node never checks whether a matching image
         // exists.

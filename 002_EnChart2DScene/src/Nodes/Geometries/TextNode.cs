@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Enchart2dSharp.Defines;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Nodes.Groups;
 using EnChart2D.Scene.Utils;
 
@@ -8,47 +8,47 @@ namespace EnChart2D.Scene.Nodes.Geometries;
 
 /// <summary>
 /// Renderable text marker whose geographic coordinate, string content, and appearance
-/// are stored as <see cref="EncField"/> values and applied to the native
-/// <see cref="TextMarker"/> renderable on each sync pass.
-/// Default text alignment is <see cref="TextAlign.Center"/>.
-/// Default vertical alignment is <see cref="TextVerticalAlign.Middle"/>.
+/// are stored as <see cref="EnStateAttribute"/> values and applied to the native
+/// <see cref="EnTextMarker"/> renderable on each sync pass.
+/// Default text alignment is <see cref="EnTextAlign.Center"/>.
+/// Default vertical alignment is <see cref="EnTextVerticalAlign.Center"/>.
 /// </summary>
-public sealed class TextNode : SceneNode<TextMarker>
+public sealed class TextNode : SceneNode<EnTextMarker>
 {
     /// <summary>Geographic longitude of the marker.</summary>
-    [EncField]
+    [EnState]
     private double _lon;
 
     /// <summary>Geographic latitude of the marker.</summary>
-    [EncField]
+    [EnState]
     private double _lat;
 
     /// <summary>Paint applied to the native TextMarker renderable.</summary>
-    [EncField]
+    [EnState]
     private PaintDef _paint = new();
 
     /// <summary>The text string to display.</summary>
-    [EncField]
+    [EnState]
     private string _text = "";
 
     /// <summary>Font size of the text.</summary>
-    [EncField]
+    [EnState]
     private double _fontSize = 11;
 
     /// <summary>Horizontal alignment of the text relative to the marker position.</summary>
-    [EncField]
-    private TextAlign _textAlign = TextAlign.Center;
+    [EnState]
+    private EnTextAlign _textAlign = EnTextAlign.Center;
 
     /// <summary>Vertical alignment of the text relative to the marker position.</summary>
-    [EncField]
-    private TextVerticalAlign _verticalAlign = TextVerticalAlign.Middle;
+    [EnState]
+    private EnTextVerticalAlign _verticalAlign = EnTextVerticalAlign.Center;
 
     /// <summary>
     /// Initialises a Text node with default coordinate (0, 0) and empty text.
     /// </summary>
     /// <param name="graph">The LayerGraph whose layer hosts the new TextMarker.</param>
     public TextNode(LayerGraph graph)
-        : base(new TextMarker(graph.Layer, 0, 0, ""), graph) { }
+        : base(new EnTextMarker(graph.Layer, 0, 0, ""), graph) { }
 
     /// <summary>Geographic coordinate of the marker as a <see cref="LonLat"/>.</summary>
     public LonLat LonLat
@@ -72,14 +72,14 @@ public sealed class TextNode : SceneNode<TextMarker>
     }
 
     /// <summary>Text alignment of the text relative to the marker position.</summary>
-    public TextAlign TextAlign
+    public EnTextAlign TextAlign
     {
         get => _textAlign;
         set { _textAlign = value; MarkDirty(); }
     }
 
     /// <summary>Vertical alignment of the text relative to the marker position.</summary>
-    public TextVerticalAlign VerticalAlign
+    public EnTextVerticalAlign VerticalAlign
     {
         get => _verticalAlign;
         set { _verticalAlign = value; MarkDirty(); }
@@ -93,7 +93,7 @@ public sealed class TextNode : SceneNode<TextMarker>
     }
 
     /// <inheritdoc />
-    public override void Update()
+    protected override void Update()
     {
         // The position is geographic, unlike RelativeTextNode, which is placed by an offset from
         // its pivot.

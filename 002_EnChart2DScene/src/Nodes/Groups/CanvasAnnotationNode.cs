@@ -2,9 +2,9 @@
 
 using System.Text.Json.Nodes;
 using EnChart2D.Scene.Commands;
+using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Objects.Annotations;
 using Enchart2dSharp.Objects.Annotations.Canvas;
-using System.Windows;
 using EnChart2D.Scene.Internal;
 using EnChart2D.Scene.Utils;
 
@@ -12,15 +12,36 @@ using EnChart2D.Scene.Utils;
 
 namespace EnChart2D.Scene.Nodes.Groups;
 
+/// <summary>
+/// The canvas is created at its default size; Width and Height resize it on the next Update.
+/// </summary>
 public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
-    : SceneNode<CanvasAnnotation>(new CanvasAnnotation(parent.Root), parent)
+    : SceneNode<EnCanvasAnnotation>(new EnCanvasAnnotation(parent.Root, DefaultSize, DefaultSize), parent)
 {
+    private const int DefaultSize = 256;
+
     private List<NodeDef>? _batch;
 
     // ── Editable state ────────────────────────────────────────────────
-    [EncField] private List<NodeDef> _defs = [];
-    private readonly List<CanvasDrawing> _drawings = [];
-    [EncField] private PaintDef _paint = new();
+    [EnState] private List<NodeDef> _defs = [];
+    private readonly List<EnCanvasDrawing> _drawings = [];
+    [EnState] private PaintDef _paint = new();
+    [EnState] private int _width = DefaultSize;
+    [EnState] private int _height = DefaultSize;
+
+    /// <summary>Canvas width in pixels.</summary>
+    public int Width
+    {
+        get => _width;
+        set { _width = value; MarkDirty(); }
+    }
+
+    /// <summary>Canvas height in pixels.</summary>
+    public int Height
+    {
+        get => _height;
+        set { _height = value; MarkDirty(); }
+    }
 
     public PaintDef Paint
     {
@@ -89,6 +110,18 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
         });
     }
 
+    public void DrawPolygon(IEnumerable<PixelPoint> points)
+    {
+        Add(new()
+        {
+            Type = DrawCmds.Polygon,
+            Props = new()
+            {
+                ["points"] = points.ToJsonPts(),
+            }
+        });
+    }
+
     public void Clear()
     {
         // Inside a batch, Clear only drops the commands already queued in it; MarkDirty is left to
@@ -125,11 +158,13 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
     /// <summary>
     ///     Rebuilds all SDK drawing objects from the current _defs snapshot.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         // Paint is applied on every rebuild, so setting Paint alone takes effect through MarkDirty
         // without any draw command changing.
         ChartUtils.ApplyPaint(Root, Paint);
+        Root.SetWidth(_width);
+        Root.SetHeight(_height);
 
         // Dispose old drawings before creating new ones.
         foreach (var d in _drawings)
@@ -145,7 +180,7 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
 
             var drawing = def.Type switch
             {
-                DrawCmds.Circle  => (CanvasDrawing)new CircleDrawing(Root, p.F("cx"), p.F("cy"), p.F("radius")),
+                DrawCmds.Circle  => (EnCanvasDrawing)new CircleDrawing(Root, p.F("cx"), p.F("cy"), p.F("radius")),
                 DrawCmds.Rect    => new RectDrawing(Root, p.F("x"), p.F("y"), p.F("width"), p.F("height")),
                 DrawCmds.Path    => BuildPath(p),
                 DrawCmds.Polygon => BuildPolygon(p),
@@ -182,6 +217,6 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
     private PolygonDrawing BuildPolygon(JsonObject p)
     {
         var pts = p.PixPts("points");
-        return new(Root, pts.Select(pt => new Point(pt.X, pt.Y)).ToList());
+        return new(Root, pts.Select(pt => new EnXY(pt.X, pt.Y)).ToList());
     }
 }

@@ -1,5 +1,6 @@
+using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Objects.Annotations;
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Geographic;
 using EnChart2D.Scene.Nodes.Geometries;
 
 namespace EnChart2D.Scene.Nodes.Groups;
@@ -8,25 +9,25 @@ namespace EnChart2D.Scene.Nodes.Groups;
 /// Annotation hung off a pivot, offset in pixels rather than map units, so it keeps its screen
 /// offset at any zoom.
 /// </summary>
-public sealed class PivotAnnotationNode : SceneNode<PivotAnnotation>
+public sealed class PivotAnnotationNode : SceneNode<EnPivotAnnotation>
 {
     /// <summary>
     /// The annotation is built on the parent pivot's drawing object, so it follows that pivot.
     /// </summary>
     public PivotAnnotationNode(RelativePivotNode parent)
-        : base(new PivotAnnotation(parent.Root), parent)
+        : base(new EnPivotAnnotation(parent.Root), parent)
     {
     }
 
-    public PivotAnnotationNode(SceneNode<Pivot> parent)
-        : base(new PivotAnnotation(parent.Root), parent)
+    public PivotAnnotationNode(SceneNode<EnPivot> parent)
+        : base(new EnPivotAnnotation(parent.Root), parent)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _translationX;
 
-    [EncField]
+    [EnState]
     private double _translationY;
 
     public PixelPoint Translation
@@ -43,12 +44,8 @@ public sealed class PivotAnnotationNode : SceneNode<PivotAnnotation>
         }
     }
 
-    /// <summary>
-    /// Narrowed to float here; the node keeps full double precision between updates.
-    /// </summary>
-    public override void Update()
+    protected override void Update()
     {
-        Root.SetTranslation((float)_translationX,
-            (float)_translationY);
+        Root.SetTranslation(new EnXY(_translationX, _translationY));
     }
 }

@@ -1,4 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Geographic;
 
 namespace EnChart2D.Scene.Nodes.Groups;
 
@@ -6,17 +6,17 @@ namespace EnChart2D.Scene.Nodes.Groups;
 /// Top-level anchor placed at an absolute longitude and latitude on the layer; its children
 /// position themselves relative to it.
 /// </summary>
-public sealed class PivotNode : SceneNode<Pivot>
+public sealed class PivotNode : SceneNode<EnPivot>
 {
     public PivotNode(LayerGraph graph)
-        : base(new Pivot(graph.Layer, 0, 0), graph)
+        : base(new EnPivot(graph.Layer, 0, 0), graph)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _lon;
 
-    [EncField]
+    [EnState]
     private double _lat;
 
     public LonLat Center
@@ -33,7 +33,7 @@ public sealed class PivotNode : SceneNode<Pivot>
     /// <summary>
     /// Longitude goes first, matching the order the fields are stored in.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_lon, _lat);
     }

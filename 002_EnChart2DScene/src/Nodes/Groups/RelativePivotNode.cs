@@ -1,4 +1,4 @@
-using Enchart2dSharp.Objects.Geometries;
+using Enchart2dSharp.Objects.Relative;
 
 namespace EnChart2D.Scene.Nodes.Groups;
 
@@ -6,27 +6,27 @@ namespace EnChart2D.Scene.Nodes.Groups;
 /// Pivot placed by bearing and distance from its parent's pivot, so moving the parent moves the
 /// whole chain.
 /// </summary>
-public sealed class RelativePivotNode : SceneNode<Pivot>
+public sealed class RelativePivotNode : SceneNode<EnRelativePivot>
 {
     public RelativePivotNode(PivotNode parent)
-        : base(new Pivot(parent.Root, 0, 0), parent)
+        : base(new EnRelativePivot(parent.Root, 0, 0), parent)
     {
     }
 
     public RelativePivotNode(RelativePivotNode parent)
-        : base(new Pivot(parent.Root, 0, 0), parent)
+        : base(new EnRelativePivot(parent.Root, 0, 0), parent)
     {
     }
 
     public RelativePivotNode(PivotAnnotationNode parent)
-        : base(new Pivot(parent.Root, 0, 0), parent)
+        : base(new EnRelativePivot(parent.Root, 0, 0), parent)
     {
     }
 
-    [EncField]
+    [EnState]
     private double _bearing;
 
-    [EncField]
+    [EnState]
     private double _distance;
 
     public BearingDistance BearingDistance
@@ -44,7 +44,7 @@ public sealed class RelativePivotNode : SceneNode<Pivot>
     /// SetCenter is given bearing then distance here, not longitude and latitude; swapping them
     /// misplaces the pivot.
     /// </summary>
-    public override void Update()
+    protected override void Update()
     {
         Root.SetCenter(_bearing, _distance);
     }
