@@ -4,7 +4,6 @@ using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Objects.Base;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Text;
 
 namespace Enchart2dSharp.Layers
 {

@@ -1,7 +1,6 @@
 using Enchart2dSharp.Extension;
 using Enchart2dSharp.Core.Structs;
 using Enchart2dSharp.Objects.Base;
-using System.Text;
 
 namespace Enchart2dSharp.Objects.Annotations
 {
