@@ -98,6 +98,63 @@ public class EnChartModelTests
     }
 
     [Fact]
+    public async Task RendersWithNoSubscriberStillLeaveAFrameForALaterSubscriber()
+    {
+        var chart = new EnChartModel("{}");
+        Assert.True(chart.SetWindow(640, 480));
+        for (int i = 0; i < 9; i++)
+        {
+            chart.Invalidate();
+        }
+        await RunOnChartThread(chart);
+        int frames = 0;
+        using var subscription = chart.Frames.Subscribe(_ => Interlocked.Increment(ref frames));
+
+        chart.Invalidate();
+        await RunOnChartThread(chart);
+
+        Assert.Equal(1, frames);
+    }
+
+    [Fact]
+    public async Task AFrameBothSubscribersRestoredIsNotHandedOutTwiceAtOnce()
+    {
+        var chart = new EnChartModel("{}");
+        Assert.True(chart.SetWindow(4, 4));
+        // Each subscriber restores the first frame it gets, as a view does, and holds the rest.
+        IDisposable Subscribe(List<object> got) => chart.Frames.Subscribe(f =>
+        {
+            if (got.Count == 0)
+            {
+                f.Restore();
+            }
+            got.Add(f);
+        });
+        var first = new List<object>();
+        using var a = Subscribe(first);
+        using var b = Subscribe(new List<object>());
+
+        for (int i = 0; i < 10; i++)
+        {
+            chart.Invalidate();
+        }
+        await RunOnChartThread(chart);
+
+        var stillHeld = first.Skip(1).ToList();
+        Assert.Equal(stillHeld.Count, stillHeld.Distinct().Count());
+    }
+
+    /// <summary>
+    /// Renders and actions share the chart's queue, so this completes after every earlier render.
+    /// </summary>
+    private static Task RunOnChartThread(EnChartModel chart)
+    {
+        var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        chart.BeginInvoke(() => done.SetResult());
+        return done.Task.WaitAsync(Timeout);
+    }
+
+    [Fact]
     public void CreationFailingWithAZeroHandleThrows()
     {
         // The engine refuses a settings DPI that is not positive and hands back no chart.

@@ -2,6 +2,7 @@
 
 using System;
 using System.Reactive;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 
 using Enchart2dSharp.Core;
@@ -44,6 +45,7 @@ public sealed class EnChartModel : IDisposable
             if (f != null)
             {
                 _frames.OnNext(f);
+                f.Restore();
             }
         };
         // A zero handle means creation failed; the constructor throws rather than leave an
@@ -84,7 +86,7 @@ public sealed class EnChartModel : IDisposable
         _view = view;
     }
 
-    internal IObservable<Frame> Frames => _frames;
+    internal IObservable<Frame> Frames => _frames.Do(f => f.Hold());
 
     public double GetDpi()
     {

@@ -11,6 +11,11 @@ namespace Enchart2dSharp.Core
     {
         private readonly FrameFactory _factory;
         private byte[] _pixels = [];
+        /// <summary>
+        /// Holds on this frame: one for the render that borrowed it, one for each subscriber it
+        /// reached. The last Restore hands it back to the pool.
+        /// </summary>
+        private int _holds;
 
         public int Width { get; private set; }
         public int Height { get; private set; }
@@ -28,6 +33,7 @@ namespace Enchart2dSharp.Core
         /// </summary>
         internal void CopyFrom(nint frame)
         {
+            _holds = 1;
             Width = Enchart2dApi.enchart2d_frame_width(frame);
             Height = Enchart2dApi.enchart2d_frame_height(frame);
             BufSize = Math.Max(Enchart2dApi.enchart2d_frame_buf_size(frame), 0);
@@ -41,9 +47,17 @@ namespace Enchart2dSharp.Core
             }
         }
 
+        internal void Hold()
+        {
+            Interlocked.Increment(ref _holds);
+        }
+
         public void Restore()
         {
-            _factory.Restore(this);
+            if (Interlocked.Decrement(ref _holds) == 0)
+            {
+                _factory.Restore(this);
+            }
         }
     }
 }

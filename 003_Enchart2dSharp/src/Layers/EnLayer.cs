@@ -33,8 +33,7 @@ namespace Enchart2dSharp.Layers
         public virtual void SetVisible(bool visible)
         {
             Visible = visible;
-            // The native flag is inverted: 1 is sent for hidden and 0 for visible.
-            Enchart2dApi.layer_set_visible(Handle, !visible ? 1 : 0);
+            Enchart2dApi.layer_set_visible(Handle, visible ? 1 : 0);
         }
 
         public virtual void SetColorFilterContrast(float contrast)

@@ -94,7 +94,7 @@ namespace Enchart2dSharp.Layers
         {
             int length = 0;
             // The buffer is sized from the length this call reports.
-            if (Enchart2dApi.s57_database_get_coverages(_ptr, null, ref length) == -1)
+            if (Enchart2dApi.s57_database_export_portrayal(_ptr, identifier, null, ref length) == -1)
                 return null;
 
             var tile = new byte[length];

@@ -55,6 +55,15 @@ namespace Enchart2dSharp.Objects.Annotations
         }
 
         /// <summary>
+        /// Wraps an existing native canvas annotation, as when a layer is loaded or a parent's
+        /// children are rebuilt.
+        /// </summary>
+        internal EnCanvasAnnotation(IEnParentNode parent, nint handle, ulong id)
+            : base(parent, handle, id)
+        {
+        }
+
+        /// <summary>
         /// Gets the width of the current canvas annotation, in pixels.
         /// </summary>
         /// <returns>The width of the canvas annotation.</returns>

@@ -76,6 +76,7 @@ namespace Enchart2dSharp.Objects.Base
             Register<EnSymbolAnnotation>(EnObjectType.SymbolAnnotation);
             Register<EnTextAnnotation>(EnObjectType.TextAnnotation);
             Register<EnOffScreenIndiacator>(EnObjectType.OffScreenIndicator);
+            Register<EnCanvasAnnotation>(EnObjectType.CanvasAnnotation);
         }
 
         private static void Register<T>(EnObjectType type) where T : EnObject
