@@ -32,10 +32,16 @@ public static class EncFieldConverter
     /// <summary>
     /// Lets fields (and elements) declared as <typeparamref name="T"/> be stored, for a T the rule
     /// refuses (an interface, an abstract class, object): each value is saved with the name of its
-    /// own type and rebuilt as that type.
+    /// own type and rebuilt as that type. Any other T is refused: a value of exactly T would be
+    /// saved through this same converter again.
     /// </summary>
     public static void Register<T>()
     {
+        if (typeof(T) != typeof(object) && !typeof(T).IsInterface && !typeof(T).IsAbstract)
+            throw new NotSupportedException(
+                $"Cannot register '{typeof(T)}': only object, interfaces and abstract classes are " +
+                "registered, since a value of exactly the registered type would be saved as itself " +
+                "without end. Register the refused types it names instead.");
         lock (_gate)
         {
             if (!_registered.Add(typeof(T))) return;
@@ -86,8 +92,8 @@ public static class EncFieldConverter
     {
         if (RefusalReason(type) is { } why)
             throw new NotSupportedException(
-                $"Cannot store '{type}': {why}. Use a concrete type or register it with " +
-                $"EncFieldConverter.Register<{type.Name}>().");
+                $"Cannot store '{type}': {why}. Use a concrete type or register the refused type " +
+                "with EncFieldConverter.Register<T>().");
     }
 
     /// <summary>The storage rule in the remarks above; null when the type is stored.</summary>

@@ -57,6 +57,16 @@ public class EncFieldConverterTests
         Assert.Equal(3, Assert.IsType<Square>(Assert.Single(back)).Side);
     }
 
+    [Fact]
+    public void A_concrete_type_is_refused_by_Register_and_still_saved_as_itself()
+    {
+        Assert.Throws<NotSupportedException>(() => EncFieldConverter.Register<Square>());
+
+        var json = EncFieldConverter.Serialize(new Square { Side = 2 }, typeof(Square))!.ToJsonString();
+
+        Assert.Equal("{\"side\":2}", json);
+    }
+
     [Theory]
     [InlineData(42)]
     [InlineData(EnTextAlign.End)]

@@ -44,21 +44,23 @@ public class MirrorSyncTests
     }
 
     [Fact]
-    public void Detach_drops_what_is_queued_and_ignores_later_marks()
+    public void Detach_drops_queued_adds_and_changes_keeps_removals_and_ignores_later_marks()
     {
         var sync = NewSync();
+        var left = Probe.Make();
         sync.MarkAdded(Probe.Make(), null);
         sync.MarkDirty(Probe.Make());
-        sync.MarkRemoved(Probe.Make());
+        sync.MarkRemoved(left);
 
         sync.Detach();
         sync.MarkDirty(Probe.Make());
+        sync.MarkRemoved(Probe.Make());
         sync.Take(out var added, out var changed, out var removed);
 
         Assert.True(sync.IsDetached);
         Assert.Empty(added);
         Assert.Empty(changed);
-        Assert.Empty(removed);
+        Assert.Same(left, Assert.Single(removed));
         Assert.Equal(1, _posted);
     }
 }

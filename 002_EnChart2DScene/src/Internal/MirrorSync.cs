@@ -136,15 +136,16 @@ internal sealed class MirrorSync
         }
     }
 
-    /// <summary>Mirror thread. Stops further notifications and drops everything queued.</summary>
+    /// <summary>Mirror thread. Stops further notifications and drops queued additions and changes.</summary>
     internal void Detach()
     {
         lock (_gate)
         {
             _detached = true;
-            // With the queues dropped, marks arriving before graph pruning are ignored.
+            // Marks arriving before graph pruning are ignored. Pending removals are kept, so a
+            // Take after detaching can still report nodes that left.
             _scheduled = false;
-            _changed.Clear(); _changedSet.Clear(); _added.Clear(); _removed.Clear();
+            _changed.Clear(); _changedSet.Clear(); _added.Clear();
         }
     }
 }
