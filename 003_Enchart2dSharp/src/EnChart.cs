@@ -153,7 +153,7 @@ public class EnChart : IDisposable
 
     /// <summary>
     /// Each call adds another frame subscription. Binding one chart to several views makes every
-    /// one of them receive frames.
+    /// one of them receive frames; a view bound to another chart drops its old subscription.
     /// </summary>
     internal void UpdateChartView(EnChartView view)
     {
@@ -163,7 +163,8 @@ public class EnChart : IDisposable
         // ActualWidth and ActualHeight may still be zero before layout; OnRenderSizeChanged sets
         // the real size later.
         _chartModel.SetWindow((int)view.ActualWidth, (int)view.ActualHeight);
-        _chartModel.Frames.Subscribe(view.UpdateFrame).AddTo(_disposables);
+        view.FrameSubscription?.Dispose();
+        view.FrameSubscription = _chartModel.Frames.Subscribe(view.UpdateFrame).AddTo(_disposables);
         _chartModel.Invalidate();
     }
 

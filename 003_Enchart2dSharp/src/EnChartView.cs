@@ -100,6 +100,7 @@ public sealed class EnChartView : ContentControl
 
     public IEnChartController? Controller { get; set; }
     public EnChartModel? Model { get; set; }
+    internal IDisposable? FrameSubscription { get; set; }
 
     protected override void OnMouseDown(System.Windows.Input.MouseButtonEventArgs e)
     {

@@ -33,13 +33,15 @@ public class ChartModel : IDisposable
 
     public void Dispose()
     {
+        // A second Dispose finds the handle cleared and does nothing.
+        if (_ptr == IntPtr.Zero)
+        {
+            return;
+        }
         // The native instance is deleted first so no render callback can reach the subject or
         // frame pool after they are disposed.
-        if (_ptr != IntPtr.Zero)
-        {
-            Enchart2dApi.delete_enchart2d(_ptr);
-            _ptr = IntPtr.Zero;
-        }
+        Enchart2dApi.delete_enchart2d(_ptr);
+        _ptr = IntPtr.Zero;
 
         _view = null;
 

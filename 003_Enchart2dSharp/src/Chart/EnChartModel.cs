@@ -63,11 +63,13 @@ public sealed class EnChartModel : IDisposable
     /// </summary>
     public void Dispose()
     {
-        if (_ptr != nint.Zero)
+        // A second Dispose finds the handle cleared and does nothing.
+        if (_ptr == nint.Zero)
         {
-            Enchart2dApi.delete_enchart2d(_ptr);
-            _ptr = nint.Zero;
+            return;
         }
+        Enchart2dApi.delete_enchart2d(_ptr);
+        _ptr = nint.Zero;
         _view = null;
         _frames.OnCompleted();
         _frames.Dispose();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Threading;
@@ -24,7 +25,7 @@ public sealed class ImageRepository
         }
     }
 
-    private readonly Dictionary<string, string> _imageMap = [];
+    private readonly ConcurrentDictionary<string, string> _imageMap = [];
 
     private ImageRepository()
     {
@@ -44,7 +45,7 @@ public sealed class ImageRepository
         ret.CacheOption = BitmapCacheOption.OnLoad;
         ret.DecodePixelWidth = width;
         ret.DecodePixelHeight = height;
-        ret.UriSource = new Uri(_imageMap[key], UriKind.Relative);
+        ret.UriSource = new Uri(_imageMap[key], UriKind.RelativeOrAbsolute);
         ret.EndInit();
         ret.Freeze();
 
@@ -60,7 +61,7 @@ public sealed class ImageRepository
         var ret = new BitmapImage();
         ret.BeginInit();
         ret.CacheOption = BitmapCacheOption.OnLoad;
-        ret.UriSource = new Uri(_imageMap[key], UriKind.Relative);
+        ret.UriSource = new Uri(_imageMap[key], UriKind.RelativeOrAbsolute);
         ret.EndInit();
         ret.Freeze();
 
@@ -107,14 +108,13 @@ public sealed class ImageRepository
         }
         if (Enchart2dApi.remove_image(key) == 0)
         {
-            _imageMap.Remove(key);
+            _imageMap.TryRemove(key, out _);
         }
     }
 
     /// <summary>
-    /// One instance per thread, so each thread sees its own map; an image added on one thread is
-    /// not in another thread's ImageMap, though Exist asks the native engine and may still report
-    /// it.
+    /// One instance for all threads, like the native registry, so an image added on one thread is
+    /// in every thread's ImageMap.
     /// </summary>
-    private static readonly ThreadLocal<ImageRepository> _instance = new(()=>new ImageRepository());
+    private static readonly Lazy<ImageRepository> _instance = new(()=>new ImageRepository());
 }

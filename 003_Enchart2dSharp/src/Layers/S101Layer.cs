@@ -23,8 +23,8 @@ namespace Enchart2dSharp.Layers
             _chart.BeginInvoke(() =>
             {
                 // Runs later on the chart's thread. It captures the handle and calls
-                // delete_s57_layer for this layer.
-                Enchart2dApi.delete_s57_layer(_chart.Handle, Handle);
+                // delete_s101_layer for this layer.
+                Enchart2dApi.delete_s101_layer(_chart.Handle, Handle);
             });
         }
 

@@ -62,14 +62,20 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
     /// </summary>
     public void Redraw(Action<CanvasAnnotationNode> draw)
     {
-        // A nested Redraw replaces the outer batch, and the outer commands collected so far are
-        // lost.
+        // A nested Redraw adds its commands to the outer batch, which commits them.
+        if (_batch != null) { draw(this); return; }
         _batch = [];
-        draw(this);
-        // The batch list becomes _defs directly, so if draw throws, _defs keeps its old value but
-        // _batch stays non-null and later Add and Clear calls go into the orphaned list.
-        _defs = _batch;
-        _batch = null;
+        // The batch list becomes _defs directly; if draw throws, _defs keeps its old value and
+        // the batch is dropped, so later Add and Clear calls reach _defs again.
+        try
+        {
+            draw(this);
+            _defs = _batch;
+        }
+        finally
+        {
+            _batch = null;
+        }
         MarkDirty();
     }
 

@@ -65,6 +65,8 @@ internal class EnChartController : IEnChartController, IDisposable, IEnChartEven
             },
             (k, oldHandler) =>
             {
+                // The handler already under this key stays attached as it is.
+                if (oldHandler == handler) return handler;
                 oldHandler.Dispose();
                 ((IEnChartHandler)handler).OnAttached(this);
                 return handler;

@@ -5,7 +5,8 @@ namespace Enchart2dSharp.Layers.Graticules
 {
     /// <summary>
     /// Every property here has a private setter and only echoes the last value passed through its
-    /// Set method. None is read back from the native graticule.
+    /// Set method or, for Interval and Division, the constructor. None is read back from the
+    /// native graticule.
     /// </summary>
     public class EnGeoRefGraticule : EnLayer
     {
@@ -61,8 +62,7 @@ namespace Enchart2dSharp.Layers.Graticules
         public EnGeoRefGraticule(EnChart chart) :
             base(chart)
         {
-            // The defaults are 1 degree with 6 divisions. These reach only the native side, so
-            // Interval and Division read 0 until their setters are called.
+            // The defaults are 1 degree with 6 divisions.
             Initialize(chart, 1d, 6);
         }
 
@@ -83,6 +83,8 @@ namespace Enchart2dSharp.Layers.Graticules
             // Uses the chart parameter's handle. Handle must be assigned before any setter is
             // used.
             Handle = Enchart2dApi.create_georef_graticule(chart.Handle, interval, division);
+            Interval = interval;
+            Division = division;
         }
         /// <summary>
         /// 間隔の設定

@@ -80,8 +80,8 @@ namespace Enchart2dSharp.Objects.Annotations
         /// <returns>true if the feature is enabled; otherwise, false.</returns>
         public bool GetEnabled()
         {
-            // A native result of 0 is returned as true.
-            return Enchart2dApi.off_screen_indicator_get_enabled(Handle) == 0;
+            // Read back in the setter's encoding: a nonzero native result is true.
+            return Enchart2dApi.off_screen_indicator_get_enabled(Handle) != 0;
         }
 
         /// <summary>
@@ -116,8 +116,8 @@ namespace Enchart2dSharp.Objects.Annotations
         /// <returns>true if the pivot point is off-screen and will trigger the indicator; otherwise, false.</returns>
         public bool GetActive()
         {
-            // As with the other getters, a native result of 0 maps to true.
-            return Enchart2dApi.off_screen_indicator_get_active(Handle) == 0;
+            // As with the other getters, a nonzero native result maps to true.
+            return Enchart2dApi.off_screen_indicator_get_active(Handle) != 0;
         }
     }
 }

@@ -181,8 +181,8 @@ namespace Enchart2dSharp.Objects.Base
         /// <returns>true if the object is hit-testable and can receive input events; otherwise, false.</returns>
         public bool GetHitTestVisible()
         {
-            // The getter maps a native result of 0 to true. Any other value reads as false.
-            return Enchart2dApi.object_get_hit_test_visible(Handle) == 0;
+            // The getter maps a nonzero native result to true, as the setter sends 1 for true.
+            return Enchart2dApi.object_get_hit_test_visible(Handle) != 0;
         }
 
         /// <summary>
@@ -205,8 +205,8 @@ namespace Enchart2dSharp.Objects.Base
         /// <returns>true if the object can be rendered; otherwise, false.</returns>
         public bool GetVisible()
         {
-            // A native result of 0 is returned as true.
-            return Enchart2dApi.object_get_visible(Handle) == 0;
+            // A nonzero native result is returned as true.
+            return Enchart2dApi.object_get_visible(Handle) != 0;
         }
 
         /// <summary>

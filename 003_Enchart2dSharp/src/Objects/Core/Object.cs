@@ -115,8 +115,9 @@ namespace Enchart2dSharp.Objects.Core
         protected Object(IParentNode parent, nint handle, ulong id)
         {
             Initialize(parent, handle, id);
-            // Type is still unset here, since subclasses assign it after the base constructor.
-            // CreatePaint therefore sees the enum default.
+            // Subclasses assign Type only after the base constructor, so it is read from the
+            // native object here for CreatePaint.
+            Type = GetType(handle);
             _paint = CreatePaint(true);
         }
 
@@ -192,8 +193,8 @@ namespace Enchart2dSharp.Objects.Core
 
         public bool GetHitTestVisible()
         {
-            // Returns true when the native value is 0, while SetHitTestVisible sends 1 for true.
-            return Enchart2dApi.object_get_hit_test_visible(Handle) == 0;
+            // Returns true when the native value is nonzero, as SetHitTestVisible sends 1 for true.
+            return Enchart2dApi.object_get_hit_test_visible(Handle) != 0;
         }
 
         public void SetVisible(bool visible)
@@ -203,8 +204,8 @@ namespace Enchart2dSharp.Objects.Core
 
         public bool GetVisible()
         {
-            // Same comparison as above: true when the native value is 0.
-            return Enchart2dApi.object_get_visible(Handle) == 0;
+            // Same comparison as above: true when the native value is nonzero.
+            return Enchart2dApi.object_get_visible(Handle) != 0;
         }
 
         public void SetZIndex(int zIndex)
