@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
-using System.Threading;
 using System.Windows.Media.Imaging;
 
 namespace Enchart2dSharp.Core;
