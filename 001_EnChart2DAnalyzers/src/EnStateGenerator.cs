@@ -49,40 +49,40 @@ public sealed class EnStateGenerator : IIncrementalGenerator
             var indent = 0;
             foreach (var (kind, declName) in chain)
             {
-                sb.AppendLine($"{I(indent)}partial {kind} {declName}");
-                sb.AppendLine($"{I(indent)}{{");
+                sb.AppendLine($"{Indent(indent)}partial {kind} {declName}");
+                sb.AppendLine($"{Indent(indent)}{{");
                 indent++;
             }
 
             foreach (var m in group)
             {
                 var (_, fieldName, propName, typeName, markDirty) = m;
-                sb.AppendLine($"{I(indent)}public {typeName} {propName}");
-                sb.AppendLine($"{I(indent)}{{");
-                sb.AppendLine($"{I(indent + 1)}get => {fieldName};");
+                sb.AppendLine($"{Indent(indent)}public {typeName} {propName}");
+                sb.AppendLine($"{Indent(indent)}{{");
+                sb.AppendLine($"{Indent(indent + 1)}get => {fieldName};");
                 if (markDirty)
                 {
                     // 값이 같으면 무시하고, 바뀌면 dirty 표시를 건다
-                    sb.AppendLine($"{I(indent + 1)}set");
-                    sb.AppendLine($"{I(indent + 1)}{{");
-                    sb.AppendLine($"{I(indent + 2)}if (global::System.Collections.Generic.EqualityComparer<{typeName}>.Default.Equals({fieldName}, value)) return;");
-                    sb.AppendLine($"{I(indent + 2)}{fieldName} = value;");
-                    sb.AppendLine($"{I(indent + 2)}MarkDirty();");
-                    sb.AppendLine($"{I(indent + 1)}}}");
+                    sb.AppendLine($"{Indent(indent + 1)}set");
+                    sb.AppendLine($"{Indent(indent + 1)}{{");
+                    sb.AppendLine($"{Indent(indent + 2)}if (global::System.Collections.Generic.EqualityComparer<{typeName}>.Default.Equals({fieldName}, value)) return;");
+                    sb.AppendLine($"{Indent(indent + 2)}{fieldName} = value;");
+                    sb.AppendLine($"{Indent(indent + 2)}MarkDirty();");
+                    sb.AppendLine($"{Indent(indent + 1)}}}");
                 }
                 else
                 {
                     // MarkDirty = false면 비교 없이 대입만 한다
-                    sb.AppendLine($"{I(indent + 1)}set => {fieldName} = value;");
+                    sb.AppendLine($"{Indent(indent + 1)}set => {fieldName} = value;");
                 }
-                sb.AppendLine($"{I(indent)}}}");
+                sb.AppendLine($"{Indent(indent)}}}");
                 sb.AppendLine();
             }
 
             for (var i = 0; i < chain.Count; i++)
             {
                 indent--;
-                sb.AppendLine($"{I(indent)}}}");
+                sb.AppendLine($"{Indent(indent)}}}");
             }
 
             ctx.AddSource(hintName, sb.ToString());
@@ -95,7 +95,7 @@ public sealed class EnStateGenerator : IIncrementalGenerator
     private static string DeclName(INamedTypeSymbol t) =>
         t.TypeParameters.Length == 0 ? t.Name : $"{t.Name}<{string.Join(", ", t.TypeParameters.Select(p => p.Name))}>";
 
-    private static string I(int level) => new string(' ', level * 4);
+    private static string Indent(int level) => new string(' ', level * 4);
 
     private static string HintName(INamedTypeSymbol type)
     {
