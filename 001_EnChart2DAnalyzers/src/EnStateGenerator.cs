@@ -31,8 +31,7 @@ public sealed class EnStateGenerator : IIncrementalGenerator
         // 한 컴파일에서 같은 메타데이터 이름으로 파일이 겹치지 않도록 묶는다
         foreach (var group in allFields.GroupBy(f => f.Type.HintName))
         {
-            var head = group.First();
-            var (type, _, _, _, _) = head;
+            var type = group.First().Type;
             var (_, chain, hintName) = type;
             var sb = new StringBuilder();
 
