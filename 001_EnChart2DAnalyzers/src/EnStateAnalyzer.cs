@@ -77,7 +77,7 @@ public sealed class EnStateAnalyzer : DiagnosticAnalyzer
 
         INamedTypeSymbol owner = field.ContainingType;
 
-        // 1) [EnState] 필드가 있는데 선언 전체에서 클래스가 partial이 아님 — 소스 생성기는 이때 파일이 아예 나오지 않는다
+        // [EnState] 필드가 있는데 선언 전체에서 클래스가 partial이 아님 — 소스 생성기는 이때 파일이 아예 나오지 않는다
         if (NodeRules.FirstNonPartial(owner) is { } firstNonPartial)
         {
             Report(NotPartialRule, context, firstNonPartial.Name);
