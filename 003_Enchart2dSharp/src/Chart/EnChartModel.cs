@@ -168,16 +168,16 @@ public sealed class EnChartModel : IDisposable
     public EnXY LL2XY(double lon, double lat)
     {
         var center = GetLonLat();
-        double x_ = 0.0;
-        double y_ = 0.0;
-        LL2XY(center.Lon, center.Lat, ref x_, ref y_);
+        double centerX = 0.0;
+        double centerY = 0.0;
+        LL2XY(center.Lon, center.Lat, ref centerX, ref centerY);
 
         double x = 0.0;
         double y = 0.0;
         LL2XY(lon, lat, ref x, ref y);
 
         var (width, height) = GetWindow();
-        return new EnXY(x - x_ + width * 0.5, y - y_ + height * 0.5);
+        return new EnXY(x - centerX + width * 0.5, y - centerY + height * 0.5);
     }
 
     private void XY2LL(double x, double y, ref double lon, ref double lat)
@@ -196,14 +196,14 @@ public sealed class EnChartModel : IDisposable
         double dy = y - height * 0.5;
 
         var center = GetLonLat();
-        double x_ = 0.0;
-        double y_ = 0.0;
-        LL2XY(center.Lon, center.Lat, ref x_, ref y_);
+        double centerX = 0.0;
+        double centerY = 0.0;
+        LL2XY(center.Lon, center.Lat, ref centerX, ref centerY);
 
-        double lon_ = 0.0;
-        double lat_ = 0.0;
-        XY2LL(x_ + dx, y_ + dy, ref lon_, ref lat_);
-        return new EnLonLat(lon_, lat_);
+        double lon = 0.0;
+        double lat = 0.0;
+        XY2LL(centerX + dx, centerY + dy, ref lon, ref lat);
+        return new EnLonLat(lon, lat);
     }
 
     /// <summary>
