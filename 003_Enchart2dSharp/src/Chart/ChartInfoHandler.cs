@@ -16,9 +16,9 @@ public class ChartInfoHandler : ChartHandler
             var pos = v.EventArgs.Position;
 
             // XY2LL returns longitude in X and latitude in Y, measured from the window centre.
-            var pos1 = v.Chart.XY2LL(pos.X, pos.Y);
+            var lonLat = v.Chart.XY2LL(pos.X, pos.Y);
 
-            Console.WriteLine($"{pos1.X},{pos1.Y},{v.Chart.GetScale()}");
+            Console.WriteLine($"{lonLat.X},{lonLat.Y},{v.Chart.GetScale()}");
         });
     }
 

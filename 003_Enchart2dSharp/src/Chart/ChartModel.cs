@@ -19,9 +19,9 @@ public class ChartModel : IDisposable
         {
             // Borrow can return null, for example when all eight pooled frames are in use; that
             // frame is then dropped instead of published.
-            var frame1 = _frameFactory.Borrow(frame);
-            if (frame1 != null)
-                _frames.OnNext(frame1);
+            var pooledFrame = _frameFactory.Borrow(frame);
+            if (pooledFrame != null)
+                _frames.OnNext(pooledFrame);
         };
 
         // Creation failure gives a zero handle, and the constructor throws rather than leave an
@@ -146,19 +146,19 @@ public class ChartModel : IDisposable
     {
         var pt = new Point();
 
-        var (lon1, lat1) = GetLonLat();
-        var (xy_x, xy_y) = (0.0, 0.0);
-        LL2XY(lon1, lat1, ref xy_x, ref xy_y);
+        var (centerLon, centerLat) = GetLonLat();
+        var (centerX, centerY) = (0.0, 0.0);
+        LL2XY(centerLon, centerLat, ref centerX, ref centerY);
 
-        var (xy_x1, xy_y1) = (0.0, 0.0);
-        LL2XY(lon, lat, ref xy_x1, ref xy_y1);
+        var (x, y) = (0.0, 0.0);
+        LL2XY(lon, lat, ref x, ref y);
 
         var (width, height) = GetWindow();
 
         // Subtracting the centre's projected position and adding half the window size moves the
         // origin to the top-left corner.
-        pt.X = xy_x1 - xy_x + width * 0.5;
-        pt.Y = xy_y1 - xy_y + height * 0.5;
+        pt.X = x - centerX + width * 0.5;
+        pt.Y = y - centerY + height * 0.5;
 
         return pt;
     }
@@ -176,16 +176,16 @@ public class ChartModel : IDisposable
     {
         var (width, height) = GetWindow();
 
-        var (x1, y1) = (x - width * 0.5, y - height * 0.5);
+        var (dx, dy) = (x - width * 0.5, y - height * 0.5);
 
-        var (lon, lat) = GetLonLat();
-        var (xy_x, xy_y) = (0.0, 0.0);
-        LL2XY(lon, lat, ref xy_x, ref xy_y);
+        var (centerLon, centerLat) = GetLonLat();
+        var (centerX, centerY) = (0.0, 0.0);
+        LL2XY(centerLon, centerLat, ref centerX, ref centerY);
 
-        var (xy_x1, xy_y1) = (0.0, 0.0);
-        XY2LL(xy_x + x1, xy_y + y1, ref xy_x1, ref xy_y1);
+        var (lon, lat) = (0.0, 0.0);
+        XY2LL(centerX + dx, centerY + dy, ref lon, ref lat);
 
-        return new Point(xy_x1, xy_y1);
+        return new Point(lon, lat);
     }
 
     void LL2BD(double lon1, double lat1, double lon2, double lat2, ref double bearing, ref double distance)
@@ -210,11 +210,11 @@ public class ChartModel : IDisposable
     /// </summary>
     public Point XY2BD(double x1, double y1, double x2, double y2)
     {
-        var pos = XY2LL(x1, y1);
-        var pos1 = XY2LL(x2, y2);
+        var start = XY2LL(x1, y1);
+        var end = XY2LL(x2, y2);
 
         var (bearing, distance) = (0.0, 0.0);
-        LL2BD(pos.X, pos.Y, pos1.X, pos1.Y, ref bearing, ref distance);
+        LL2BD(start.X, start.Y, end.X, end.Y, ref bearing, ref distance);
 
         return new Point(bearing, distance);
     }
