@@ -171,11 +171,11 @@ namespace Enchart2dSharp.Layers
 
                 using (var array = new PooledArray<UInt64>(objs.Count))
                 {
-                    int num = 0;
+                    int index = 0;
                     foreach (var obj in objs)
                     {
-                        array.Array[num] = obj.Id;
-                        num++;
+                        array.Array[index] = obj.Id;
+                        index++;
                     }
 
                     // Native code returns zero on success.
