@@ -97,11 +97,11 @@ namespace Enchart2dSharp.Layers
             if (Enchart2dApi.s57_database_export_portrayal(_ptr, identifier, null, ref length) == -1)
                 return null;
 
-            var tile = new byte[length];
+            var portrayal = new byte[length];
             // Returns null on failure rather than an empty array, so callers must check for null.
-            if (Enchart2dApi.s57_database_export_portrayal(_ptr, identifier, tile, ref length) == -1)
+            if (Enchart2dApi.s57_database_export_portrayal(_ptr, identifier, portrayal, ref length) == -1)
                 return null;
-            return tile;
+            return portrayal;
         }
     }
     public class EnS57Layer : EnLayer
