@@ -33,9 +33,9 @@ namespace Enchart2dSharp.Layers
         public float GetLineWidth()
         {
             // Stays 0 if the engine does not write the value.
-            float r = 0.0f;
-            Enchart2dApi.world_map_layer_get_line_width(Handle, ref r);
-            return r;
+            float width = 0.0f;
+            Enchart2dApi.world_map_layer_get_line_width(Handle, ref width);
+            return width;
         }
 
         /// <summary>
