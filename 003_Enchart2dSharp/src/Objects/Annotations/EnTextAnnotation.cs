@@ -115,9 +115,9 @@ namespace Enchart2dSharp.Objects.Annotations
         }
 
         /// <summary>
-        /// Despite its name, this reads the vertical alignment.
+        /// Reads the vertical alignment.
         /// </summary>
-        public EnTextVerticalAlign SetTextVerticalAlign()
+        public EnTextVerticalAlign GetTextVerticalAlign()
         {
             return (EnTextVerticalAlign)Enchart2dApi.text_annotation_get_text_vertical_align(Handle);
         }
