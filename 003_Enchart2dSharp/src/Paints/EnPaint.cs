@@ -36,16 +36,16 @@ public class EnPaint : IEnPaint, IDisposable
         _canvas = canvas;
     }
 
-    public void SetColorFilter(float cotrast)
+    public void SetColorFilter(float contrast)
     {
-        ColorFilter = cotrast;
+        ColorFilter = contrast;
 
         if (_canvas)
         {
-            Enchart2dApi.paint_set_color_filter_drawing(_handle, cotrast);
+            Enchart2dApi.paint_set_color_filter_drawing(_handle, contrast);
             return;
         }
-        Enchart2dApi.paint_set_color_filter_object(_handle, cotrast);
+        Enchart2dApi.paint_set_color_filter_object(_handle, contrast);
     }
 
     public virtual void SetStrokeFillStyle(StrokeFillStyle style)

@@ -31,7 +31,7 @@ namespace Enchart2dSharp.Paints
     public interface IEnPaint
     {
        
-        void SetColorFilter(float cotrast);
+        void SetColorFilter(float contrast);
 
         StrokeFillStyle GetStrokeFillStyle();
         void SetStrokeFillStyle(StrokeFillStyle style);

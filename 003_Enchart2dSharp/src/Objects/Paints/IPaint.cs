@@ -8,7 +8,7 @@ public interface IPaint
     /// <summary>
     /// Applies a contrast value as a colour filter to this paint.
     /// </summary>
-    void SetColorFilter(float cotrast);
+    void SetColorFilter(float contrast);
 
     // common
     StrokeFillStyle GetStrokeFillStyle();
