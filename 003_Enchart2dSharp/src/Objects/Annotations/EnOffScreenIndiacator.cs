@@ -67,11 +67,11 @@ namespace Enchart2dSharp.Objects.Annotations
         /// <summary>
         /// Sets whether the off-screen indicator is enabled.
         /// </summary>
-        /// <param name="visible">true to enable the indicator; false to disable it.</param>
-        public void SetEnabled(bool visible)
+        /// <param name="enabled">true to enable the indicator; false to disable it.</param>
+        public void SetEnabled(bool enabled)
         {
             // The bool is encoded as 1 for true and 0 for false.
-            Enchart2dApi.off_screen_indicator_set_enabled(Handle, visible ? 1 : 0);
+            Enchart2dApi.off_screen_indicator_set_enabled(Handle, enabled ? 1 : 0);
         }
 
         /// <summary>
