@@ -52,49 +52,49 @@ internal class EnStrokeFillPaint : EnPaint
         var len = interval.Count() * 2;
         // The pooled array may be longer than len, which is why len is passed to native code
         // instead of the array length.
-        using var t = new PooledArray<float>(len);
+        using var buffer = new PooledArray<float>(len);
         for(int i = 0; i < interval.Count(); i++){
-            t.Array[2 * i] = interval.ElementAtOrDefault(i).Item1;
-            t.Array[2 * i + 1] = interval.ElementAtOrDefault(i).Item2;
+            buffer.Array[2 * i] = interval.ElementAtOrDefault(i).Item1;
+            buffer.Array[2 * i + 1] = interval.ElementAtOrDefault(i).Item2;
         }
 
         if(_canvas)
         {
-            Enchart2dApi.paint_set_stroke_dash_path_effect_drawing(_handle, t.Array , len, phase);
+            Enchart2dApi.paint_set_stroke_dash_path_effect_drawing(_handle, buffer.Array , len, phase);
             return;
         }
-        Enchart2dApi.paint_set_stroke_dash_path_effect_object(_handle, t.Array , len, phase);
+        Enchart2dApi.paint_set_stroke_dash_path_effect_object(_handle, buffer.Array , len, phase);
     }
 
     /// <summary>
-    /// Two-call pattern: first with a null buffer so native code reports the length in l, then with
+    /// Two-call pattern: first with a null buffer so native code reports the length in len, then with
     /// a buffer of that size to copy the values.
     /// </summary>
     public override (IEnumerable<(float, float)>, int) GetStrokeDashPathEffect()
     {
-        var r = new List<(float, float)>();
-        int l = 0;float phase = 0;
+        var result = new List<(float, float)>();
+        int len = 0;float phase = 0;
         if(_canvas)
         {
-            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, null , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, null , ref len, ref phase);
         }else{
-            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, null , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, null , ref len, ref phase);
         }
-        using var t = new PooledArray<float>(l);
+        using var buffer = new PooledArray<float>(len);
 
         if(_canvas)
         {
-            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, t.Array , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, buffer.Array , ref len, ref phase);
         }else{
-            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, t.Array , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, buffer.Array , ref len, ref phase);
         }
-        // Values are read back in pairs; an odd l drops the last value, e.g. l = 5 gives two
+        // Values are read back in pairs; an odd len drops the last value, e.g. len = 5 gives two
         // pairs.
-        for(int i = 0; i < l / 2; i++){
-            r.Add((t.Array[2 * i], t.Array[2 * i + 1]));
+        for(int i = 0; i < len / 2; i++){
+            result.Add((buffer.Array[2 * i], buffer.Array[2 * i + 1]));
         }
         // The phase comes back as a float and is truncated toward zero, so 2.7 returns as 2.
-        return new(r , (int)phase);
+        return new(result , (int)phase);
     }
 
     public override void SetStrokeAlpha(float alpha)

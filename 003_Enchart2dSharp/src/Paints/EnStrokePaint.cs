@@ -32,17 +32,17 @@ internal class EnStrokePaint : EnPaint
     public override void SetStrokeDashPathEffect(IEnumerable<(float, float)> interval, int phase = 0)
     {
         var len = interval.Count() * 2;
-        using var t = new PooledArray<float>(len);
+        using var buffer = new PooledArray<float>(len);
         for(int i = 0; i < interval.Count(); i++){
-            t.Array[2 * i] = interval.ElementAtOrDefault(i).Item1;
-            t.Array[2 * i + 1] = interval.ElementAtOrDefault(i).Item2;
+            buffer.Array[2 * i] = interval.ElementAtOrDefault(i).Item1;
+            buffer.Array[2 * i + 1] = interval.ElementAtOrDefault(i).Item2;
         }
         if(_canvas)
         {
-            Enchart2dApi.paint_set_stroke_dash_path_effect_drawing(_handle, t.Array , len, phase);
+            Enchart2dApi.paint_set_stroke_dash_path_effect_drawing(_handle, buffer.Array , len, phase);
             return;
         }
-        Enchart2dApi.paint_set_stroke_dash_path_effect_object(_handle, t.Array , len, phase);
+        Enchart2dApi.paint_set_stroke_dash_path_effect_object(_handle, buffer.Array , len, phase);
     }
 
     /// <summary>
@@ -50,28 +50,28 @@ internal class EnStrokePaint : EnPaint
     /// </summary>
     public override (IEnumerable<(float, float)>, int) GetStrokeDashPathEffect()
     {
-        var r = new List<(float, float)>();
-        int l = 0;float phase = 0;
+        var result = new List<(float, float)>();
+        int len = 0;float phase = 0;
         if(_canvas)
         {
-            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, null , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, null , ref len, ref phase);
         }else{
-            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, null , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, null , ref len, ref phase);
         }
-        using var t = new PooledArray<float>(l);
+        using var buffer = new PooledArray<float>(len);
 
         if(_canvas)
         {
-            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, t.Array , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_drawing(_handle, buffer.Array , ref len, ref phase);
         }else{
-            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, t.Array , ref l, ref phase);
+            Enchart2dApi.paint_get_stroke_dash_path_effect_object(_handle, buffer.Array , ref len, ref phase);
         }
         // An odd reported length loses its last value because only whole pairs are read.
-        for(int i = 0; i < l / 2; i++){
-            r.Add((t.Array[2 * i], t.Array[2 * i + 1]));
+        for(int i = 0; i < len / 2; i++){
+            result.Add((buffer.Array[2 * i], buffer.Array[2 * i + 1]));
         }
         // Phase is truncated to int on return.
-        return new(r , (int)phase);
+        return new(result , (int)phase);
     }
 
     public override void SetStrokeAlpha(float alpha)
