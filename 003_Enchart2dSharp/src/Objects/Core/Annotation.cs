@@ -56,8 +56,7 @@ namespace Enchart2dSharp.Objects.Core
 
         public CRSType GetTranslationCRS()
         {
-            byte temp = Enchart2dApi.annotation_get_translation_crs(Handle);
-            return (CRSType)temp;
+            return (CRSType)Enchart2dApi.annotation_get_translation_crs(Handle);
         }
 
         public void SetRotationCRS(CRSType type)
@@ -67,8 +66,7 @@ namespace Enchart2dSharp.Objects.Core
 
         public CRSType GetRotationCRS()
         {
-            byte temp = Enchart2dApi.annotation_get_rotation_crs(Handle);
-            return (CRSType)temp;
+            return (CRSType)Enchart2dApi.annotation_get_rotation_crs(Handle);
         }
         #endregion
     }

@@ -65,7 +65,7 @@ namespace Enchart2dSharp.Objects.Core
         internal static Object CreateFromNative(IParentNode parent, enchart2d_object_info_t info)
         {
             ObjectType type = GetType(info.Handle);
-            Object obj = type switch
+            return type switch
             {
                 ObjectType.Arc => new Arc(parent, info.Handle, info.Id),
                 ObjectType.Arrow => new Arrow(parent, info.Handle, info.Id),
@@ -90,7 +90,6 @@ namespace Enchart2dSharp.Objects.Core
                 ObjectType.TextAnnotation => new TextAnnotation(parent, info.Handle, info.Id),
                 _ => throw new NotSupportedException(),
             };
-            return obj;
         }
         #endregion
 
