@@ -145,17 +145,17 @@ public class Line : Geometry
     {
         // Both values start at zero, so if the native call does not write them the result is the
         // origin.
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_line_get_start(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_line_get_start(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.line_get_start(Handle, ref arg1, ref arg2);
+            Enchart2dApi.line_get_start(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 
     /// <summary>
@@ -180,17 +180,17 @@ public class Line : Geometry
     /// <returns>The ending point of the line.</returns>
     public System.Windows.Point GetEnd()
     {
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_line_get_end(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_line_get_end(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.line_get_end(Handle, ref arg1, ref arg2);
+            Enchart2dApi.line_get_end(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 
     /// <summary>

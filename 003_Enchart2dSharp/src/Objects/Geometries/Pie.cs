@@ -139,19 +139,19 @@ public class Pie : Geometry
     /// <summary>
     /// Sets the center of the pie.
     /// </summary>
-    /// <param name="arg1">The x-coordinate value of the centered point of the pie.</param>        
-    /// <param name="arg2">The y-coordinate value of the centered point of the pie.</param>
-    public void SetCenter(double arg1, double arg2)
+    /// <param name="x">The x-coordinate value of the centered point of the pie.</param>        
+    /// <param name="y">The y-coordinate value of the centered point of the pie.</param>
+    public void SetCenter(double x, double y)
     {
         // For a child pie the two values go to the relative setter and so are read in the parent's
         // frame; for a layer pie they are plain coordinates.
         if (IsChild)
         {
-            Enchart2dApi.relative_pie_set_center(Handle, arg1, arg2);
+            Enchart2dApi.relative_pie_set_center(Handle, x, y);
         }
         else
         {
-            Enchart2dApi.pie_set_center(Handle, arg1, arg2);
+            Enchart2dApi.pie_set_center(Handle, x, y);
         }
     }
 
@@ -162,17 +162,17 @@ public class Pie : Geometry
     public System.Windows.Point GetCenter()
     {
         // Zero start values are returned unchanged if the native getter writes nothing.
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_pie_get_center(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_pie_get_center(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.pie_get_center(Handle, ref arg1, ref arg2);
+            Enchart2dApi.pie_get_center(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 
     /// <summary>

@@ -128,19 +128,19 @@ public class Pivot : Geometry, IParentNode
     /// <summary>
     /// Sets the center of the pivot.
     /// </summary>
-    /// <param name="arg1">The x-coordinate value of the center of the pivot.</param>
-    /// <param name="arg2">The y-coordinate value of the center of the pivot.</param>
-    public void SetCenter(double arg1, double arg2)
+    /// <param name="x">The x-coordinate value of the center of the pivot.</param>
+    /// <param name="y">The y-coordinate value of the center of the pivot.</param>
+    public void SetCenter(double x, double y)
     {
         if (IsChild)
         {
             // A child pivot stores an offset from its parent, while a top-level pivot stores a
             // coordinate, so SetCenter means different things by position.
-            Enchart2dApi.relative_pivot_set_offset(Handle, arg1, arg2);
+            Enchart2dApi.relative_pivot_set_offset(Handle, x, y);
         }
         else
         {
-            Enchart2dApi.pivot_set_coordinate(Handle, arg1, arg2);
+            Enchart2dApi.pivot_set_coordinate(Handle, x, y);
         }
     }
 
@@ -150,17 +150,17 @@ public class Pivot : Geometry, IParentNode
     /// <returns>The center point of the pivot.</returns>
     public System.Windows.Point GetCenter()
     {
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_pivot_get_offset(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_pivot_get_offset(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.pivot_get_coordinate(Handle, ref arg1, ref arg2);
+            Enchart2dApi.pivot_get_coordinate(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 
     /// <summary>

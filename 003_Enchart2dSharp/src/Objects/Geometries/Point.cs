@@ -110,19 +110,19 @@ public class Point : Geometry
     /// <summary>
     /// Sets the x and y coordinate values of the Point geometry.
     /// </summary>
-    /// <param name="arg1">The x-coordinate value of the point.</param>
-    /// <param name="arg2">The y-coordinate value of the point.</param>    
-    public void SetCoordinate(double arg1, double arg2)
+    /// <param name="x">The x-coordinate value of the point.</param>
+    /// <param name="y">The y-coordinate value of the point.</param>    
+    public void SetCoordinate(double x, double y)
     {
         if (IsChild)
         {
             // For a child point the pair is an offset from the parent; for a layer point it is a
             // coordinate.
-            Enchart2dApi.relative_point_set_offset(Handle, arg1, arg2);
+            Enchart2dApi.relative_point_set_offset(Handle, x, y);
         }
         else
         {
-            Enchart2dApi.point_set_coordinate(Handle, arg1, arg2);
+            Enchart2dApi.point_set_coordinate(Handle, x, y);
         }
     }
     
@@ -133,16 +133,16 @@ public class Point : Geometry
     public System.Windows.Point GetCoordinate()
     {
         // Zero defaults are returned if the native getter writes nothing.
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_point_get_offset(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_point_get_offset(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.point_get_coordinate(Handle, ref arg1, ref arg2);
+            Enchart2dApi.point_get_coordinate(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 }

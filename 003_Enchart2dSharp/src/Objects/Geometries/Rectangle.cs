@@ -132,19 +132,19 @@ public class Rectangle : Geometry
     /// <summary>
     /// Sets the center of the rectangle geometry.
     /// </summary>
-    /// <param name="arg1">The x-coordinate value of the center of the rectangle.</param>
-    /// <param name="arg2">The y-coordinate value of the center of the rectangle.</param>
-    public void SetCenter(double arg1, double arg2)
+    /// <param name="x">The x-coordinate value of the center of the rectangle.</param>
+    /// <param name="y">The y-coordinate value of the center of the rectangle.</param>
+    public void SetCenter(double x, double y)
     {
         if (IsChild)
         {
             // For a child rectangle the center is in the parent's frame; for a layer rectangle it
             // is a coordinate.
-            Enchart2dApi.relative_rectangle_set_center(Handle, arg1, arg2);
+            Enchart2dApi.relative_rectangle_set_center(Handle, x, y);
         }
         else
         {
-            Enchart2dApi.rectangle_set_center(Handle, arg1, arg2);
+            Enchart2dApi.rectangle_set_center(Handle, x, y);
         }
     }
     
@@ -205,17 +205,17 @@ public class Rectangle : Geometry
     public System.Windows.Point GetCenter()
     {
         // The center reads as zero if the native getter writes nothing.
-        var (arg1, arg2) = (0.0, 0.0);
+        var (x, y) = (0.0, 0.0);
         if (IsChild)
         {
-            Enchart2dApi.relative_rectangle_get_center(Handle, ref arg1, ref arg2);
+            Enchart2dApi.relative_rectangle_get_center(Handle, ref x, ref y);
         }
         else
         {
-            Enchart2dApi.rectangle_get_center(Handle, ref arg1, ref arg2);
+            Enchart2dApi.rectangle_get_center(Handle, ref x, ref y);
         }
 
-        return new System.Windows.Point(arg1, arg2);
+        return new System.Windows.Point(x, y);
     }
 
     /// <summary>

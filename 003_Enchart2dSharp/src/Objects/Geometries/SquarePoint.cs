@@ -70,16 +70,16 @@ namespace Enchart2dSharp.Objects.Geometries
         }
 
         /// <summary>
-        /// The meaning of arg1/arg2 depends on IsChild: an offset from the parent for a child, a
+        /// The meaning of x/y depends on IsChild: an offset from the parent for a child, a
         /// map coordinate otherwise. Callers must pass values that match the parent kind.
         /// </summary>
-        public void SetCoordinate(double arg1, double arg2)
+        public void SetCoordinate(double x, double y)
         {
             if (this.IsChild)
             {
-                Enchart2dApi.relative_square_point_set_offset(Handle, arg1, arg2);
+                Enchart2dApi.relative_square_point_set_offset(Handle, x, y);
             }
-            else Enchart2dApi.square_point_set_coordinate(Handle, arg1, arg2);
+            else Enchart2dApi.square_point_set_coordinate(Handle, x, y);
         }
 
         /// <summary>

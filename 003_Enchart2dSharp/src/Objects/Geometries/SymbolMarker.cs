@@ -114,15 +114,15 @@ namespace Enchart2dSharp.Objects.Geometries
         }
 
         /// <summary>
-        /// arg1/arg2 are an offset for a child and a map coordinate otherwise.
+        /// x/y are an offset for a child and a map coordinate otherwise.
         /// </summary>
-        public void SetCenter(double arg1, double arg2)
+        public void SetCenter(double x, double y)
         {
             if (this.IsChild)
             {
-                Enchart2dApi.relative_symbol_marker_set_offset(Handle, arg1, arg2);
+                Enchart2dApi.relative_symbol_marker_set_offset(Handle, x, y);
             }
-            else Enchart2dApi.symbol_marker_set_coordinate(Handle, arg1, arg2);
+            else Enchart2dApi.symbol_marker_set_coordinate(Handle, x, y);
         }
 
         public System.Windows.Point GetCenter()

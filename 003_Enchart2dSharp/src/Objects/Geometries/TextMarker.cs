@@ -69,15 +69,15 @@ namespace Enchart2dSharp.Objects.Geometries
 
         #region Public methods
         /// <summary>
-        /// arg1/arg2 are an offset when the parent is not a map layer, and a coordinate otherwise.
+        /// x/y are an offset when the parent is not a map layer, and a coordinate otherwise.
         /// </summary>
-        public void SetCoordinate(double arg1, double arg2)
+        public void SetCoordinate(double x, double y)
         {
             if (this.IsChild)
             {
-                Enchart2dApi.relative_text_marker_set_offset(Handle, arg1, arg2);
+                Enchart2dApi.relative_text_marker_set_offset(Handle, x, y);
             }
-            else Enchart2dApi.text_marker_set_coordinate(Handle, arg1, arg2);
+            else Enchart2dApi.text_marker_set_coordinate(Handle, x, y);
         }
 
         public System.Windows.Point GetCoordinate()
