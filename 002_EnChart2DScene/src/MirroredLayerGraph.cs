@@ -117,13 +117,13 @@ public sealed class MirroredLayerGraph : IDisposable
 
             try
             {
-                SceneNode? receiberParent = null;
+                SceneNode? receiverParent = null;
                 // Orphans are skipped without error when their parent failed or was never
                 // mirrored.
-                if (sourceParent is not null && !_nodeMap.TryGetValue(sourceParent, out receiberParent))
+                if (sourceParent is not null && !_nodeMap.TryGetValue(sourceParent, out receiverParent))
                     continue;
 
-                _nodeMap[source] = LayerBuilder.CreateCopy(source, _mirror, receiberParent,
+                _nodeMap[source] = LayerBuilder.CreateCopy(source, _mirror, receiverParent,
                                                   copyUserData: true);
             }
             catch (Exception e)
