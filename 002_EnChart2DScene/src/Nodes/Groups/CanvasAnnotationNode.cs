@@ -201,23 +201,23 @@ public sealed class CanvasAnnotationNode(PivotAnnotationNode parent)
     private PathDrawing BuildPath(JsonObject p)
     {
         var pts = p.PixPts("points");
-        var w   = new PathDrawing(Root);
+        var path = new PathDrawing(Root);
 
         // With no points, the path is still committed and added, just empty.
         if (pts.Count > 0)
         {
             // Point coordinates are narrowed to float because the path API takes floats.
-            w.MoveTo((float)pts[0].X, (float)pts[0].Y);
+            path.MoveTo((float)pts[0].X, (float)pts[0].Y);
             for (var i = 1; i < pts.Count; i++)
-                w.LineTo((float)pts[i].X, (float)pts[i].Y);
+                path.LineTo((float)pts[i].X, (float)pts[i].Y);
 
             // A missing "closed" key counts as open, the same as false.
             if (p.ContainsKey("closed") && (p.B("closed") ))
-                w.Close();
+                path.Close();
         }
 
-        w.Commit();
-        return w;
+        path.Commit();
+        return path;
     }
 
     private PolygonDrawing BuildPolygon(JsonObject p)
