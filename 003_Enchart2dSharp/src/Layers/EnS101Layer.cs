@@ -819,7 +819,7 @@ namespace Enchart2dSharp.Layers
         /// </summary>
         /// <param name="group">グループ</param>
         /// <returns></returns>
-        public bool GeTextGroup(int group)
+        public bool GetTextGroup(int group)
         {
             return Enchart2dApi.s57_context_parameters_get_text_group(_ptr, group) != 0 ? true : false;
         }

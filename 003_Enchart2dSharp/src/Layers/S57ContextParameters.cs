@@ -152,7 +152,7 @@ namespace Enchart2dSharp.Layers
         public void SetLightDescription(bool value) => Enchart2dApi.s57_context_parameters_set_light_description(_ptr, value ? 1 : 0);
         public bool GetAllOther() => Enchart2dApi.s57_context_parameters_all_other(_ptr) != 0;
         public void SetAllOther(bool value) => Enchart2dApi.s57_context_parameters_set_all_other(_ptr, value ? 1 : 0);
-        public bool GeTextGroup(int group) => Enchart2dApi.s57_context_parameters_get_text_group(_ptr, group) != 0;
+        public bool GetTextGroup(int group) => Enchart2dApi.s57_context_parameters_get_text_group(_ptr, group) != 0;
         public void SetTextGroup(int group, bool value) => Enchart2dApi.s57_context_parameters_set_text_group(_ptr, group, value ? 1 : 0);
         /// <summary>
         /// Important text plus the other text groups together.
