@@ -32,7 +32,7 @@ namespace Enchart2dSharp.Layers
         //
         //  ターボカラーマップ作成
         //
-        public void setTurborColorMap(double min, double max)
+        public void SetTurboColorMap(double min, double max)
         {
             // min and max are passed unchanged. Nothing here checks that min is less than max.
             Enchart2dApi.world_elevation_layer_set_turbo_color_map(Handle, min, max);

@@ -27,7 +27,7 @@ namespace Enchart2dSharp.Layers
         /// <summary>
         /// 世界標高レイヤーのカラーマップを変更する
         /// </summary>
-        public void setTurborColorMap(double min, double max)
+        public void SetTurboColorMap(double min, double max)
         {
             // min and max set the elevation range that the turbo colour map spans.
             Enchart2dApi.world_elevation_layer_set_turbo_color_map(Handle, min, max);
